@@ -19,10 +19,10 @@ namespace FTConverter.ObjectsScreen
         {
             try
             {
-                // The box starts at zero. 0 doubles as "unset" for left and top, while right and
-                // bottom just take the running maximum.
-                int top = 0;
-                int left = 0;
+                // left and top start at int.MaxValue and take the running minimum, while right and
+                // bottom take the running maximum.
+                int top = int.MaxValue;
+                int left = int.MaxValue;
                 int right = 0;
                 int bottom = 0;
 
@@ -111,25 +111,20 @@ namespace FTConverter.ObjectsScreen
                             // throw, and that exception abandons the whole group through the outer
                             // catch.
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            // A value of 0 counts as not yet set, so the first child always sets
-                            // left and top. A child lying exactly at 0 does not hold the minimum
-                            // once a later child has a larger coordinate.
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Line":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new LineType();
                             GenerateScreenLine(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Line)group.objects[contadorFT]);
                             ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle 
-                            string[] line = ((ScreenFT.Line)group.objects[contadorFT]).line.Split(' ');
-                            // A line's extent is read from its raw "x1 y1 x2 y2" text, not from
-                            // the converted object. Fields 0 and 1 go to left and top and fields 2
-                            // and 3 go to right and bottom, in the order they are stored.
-                            if (System.Int32.Parse(line[0]) < left || left == 0) left = System.Int32.Parse(line[0]);
-                            if (System.Int32.Parse(line[1]) < top || top == 0) top = System.Int32.Parse(line[1]);
-                            if (System.Int32.Parse(line[3]) > bottom) bottom = System.Int32.Parse(line[3]);
-                            if (System.Int32.Parse(line[2]) > right) right = System.Int32.Parse(line[2]);
+                            // A line's extent is read from the converted object, whose Position
+                            // holds the real extent whatever order the end points are stored in.
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Ellipse":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new EllipseType();
@@ -138,8 +133,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle 
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "RoundedRectangle":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new RoundedRectangleType();
@@ -148,37 +143,36 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle            
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Polyline":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
-                            GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
                             if (((ScreenFT.Polyline)group.objects[contadorFT]).backStyle != "transparent")
                             {
                                 //Generate Polygon
                                 nobjects++;
-                                // contador is advanced before the fill polygon is stored, so the
-                                // polygon lands in the new slot after the polyline. The TabOrder
-                                // and bounding box below apply to the polygon, not the polyline.
-                                contador++;
                                 // The array grows by one each time a second object is emitted. The
                                 // source count alone would leave no slot for it.
                                 Array.Resize(ref ((SymbolType)ObjectsList).ObjectsList, ((SymbolType)ObjectsList).ObjectsList.Length + 1);
                                 ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
+                                string lineStyle = ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle;
                                 ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = "none";
-                                // lineStyle on the source polyline has just been set to "none", so
-                                // the fill polygon is drawn without a border and the polyline
-                                // keeps the visible outline. The change stays on the source object
-                                // after this call.
+                                // The fill polygon takes the current slot and is drawn without a border.
+                                // The source's lineStyle is then restored and contador advances, so the
+                                // outline follows the fill and is drawn over it, as in the Arc branch.
                                 GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                                ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = lineStyle;
+                                contador++;
                             }
+                            ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
+                            GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
+                            // The TabOrder and bounding box below are taken from the outline.
                             ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Polygon":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
@@ -187,33 +181,34 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Freehand":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
-                            GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
                             if (((ScreenFT.Polyline)group.objects[contadorFT]).backStyle != "transparent")
                             {
                                 //Generate Polygon
                                 nobjects++;
-                                // Same pattern as the Polyline branch: contador advances before
-                                // the fill polygon is stored, so the polygon follows the open
-                                // polyline in the output.
-                                contador++;
                                 Array.Resize(ref ((SymbolType)ObjectsList).ObjectsList, ((SymbolType)ObjectsList).ObjectsList.Length + 1);
                                 ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
+                                string lineStyle = ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle;
                                 ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = "none";
-                                // The fill polygon is built with lineStyle "none", so only the
-                                // preceding polyline draws a border.
+                                // The fill polygon takes the current slot and is drawn without a border.
+                                // The source's lineStyle is then restored and contador advances, so the
+                                // outline follows the fill and is drawn over it, as in the Arc branch.
                                 GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                                ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = lineStyle;
+                                contador++;
                             }
+                            ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
+                            GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
+                            // The TabOrder and bounding box below are taken from the outline.
                             ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Wedge":
                             try
@@ -259,9 +254,9 @@ namespace FTConverter.ObjectsScreen
 
                                 // The sweep always runs upward from startAngle. An end below the
                                 // start is carried one full turn on, so 3PI/2..PI/2 becomes
-                                // 3PI/2..5PI/2. A wedge with equal start and end keeps a zero
-                                // sweep.
-                                if (endAngle < startAngle) endAngle = endAngle + 2 * System.Math.PI;
+                                // 3PI/2..5PI/2. As in Arc, equal start and end angles also add a
+                                // full turn, since a zero sweep would divide by zero below.
+                                if (endAngle <= startAngle) endAngle = endAngle + 2 * System.Math.PI;
 
                                 List<double> cosenos = new List<double>();
                                 List<double> senos = new List<double>();
@@ -339,18 +334,18 @@ namespace FTConverter.ObjectsScreen
 
                                 double ang;
                                 // Points are emitted from startAngle in steps of granularity while
-                                // below endAngle. x uses +cos and y uses -sin to match screen
-                                // orientation. Each coordinate is truncated to an int.
+                                // below endAngle, then the end point. x uses +cos and y uses -sin
+                                // to match screen orientation. Each coordinate is truncated to an
+                                // int.
                                 for (ang = startAngle; ang < endAngle; ang += granularity)
                                 {
                                     ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centerx + factorWidth * System.Math.Cos(ang)) + " ";
                                     ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(ang)) + " ";
                                 }
-                                if (ang < endAngle)
-                                {
-                                    ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centerx + factorWidth * System.Math.Cos(endAngle)) + " ";
-                                    ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(endAngle)) + " ";
-                                }
+                                // The loop stops before endAngle, so the end point is always
+                                // emitted after it.
+                                ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centerx + factorWidth * System.Math.Cos(endAngle)) + " ";
+                                ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(endAngle)) + " ";
 
                                 //Generate Polygon
                                 ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
@@ -361,8 +356,8 @@ namespace FTConverter.ObjectsScreen
                                 //Calculate bounding rectangle
                                 if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                                 if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                                 // This break leaves the switch from inside the try. The catch
                                 // below runs only when parsing or generation throws.
                                 break;
@@ -408,8 +403,8 @@ namespace FTConverter.ObjectsScreen
                                     }
                                 }
 
-                                // Unlike the Wedge branch, equal start and end angles here also
-                                // add a full turn, so a zero-length arc becomes a complete circle.
+                                // Equal start and end angles add a full turn, so a zero-length
+                                // arc becomes a complete circle.
                                 if (endAngle <= startAngle) endAngle = endAngle + 2 * System.Math.PI;
 
                                 List<double> cosenos = new List<double>();
@@ -474,11 +469,10 @@ namespace FTConverter.ObjectsScreen
                                     ((ScreenFT.Arc)group.objects[contadorFT]).path += (int)(centerx + factorWidth * System.Math.Cos(ang)) + " ";
                                     ((ScreenFT.Arc)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(ang)) + " ";
                                 }
-                                if (ang < endAngle)
-                                {
-                                    ((ScreenFT.Arc)group.objects[contadorFT]).path += (int)(centerx + factorWidth * System.Math.Cos(endAngle)) + " ";
-                                    ((ScreenFT.Arc)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(endAngle)) + " ";
-                                }
+                                // The loop stops before endAngle, so the end point is always
+                                // emitted after it.
+                                ((ScreenFT.Arc)group.objects[contadorFT]).path += (int)(centerx + factorWidth * System.Math.Cos(endAngle)) + " ";
+                                ((ScreenFT.Arc)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(endAngle)) + " ";
 
                                 // The arc's own line style is saved because the fill polygon is
                                 // generated with lineStyle forced to "none". It is restored below
@@ -492,9 +486,7 @@ namespace FTConverter.ObjectsScreen
                                     // The Arc branch grows the array first, writes the fill
                                     // polygon at the current slot and only then advances contador.
                                     // That puts the fill before the outline, so the outline is
-                                    // drawn over it. This differs from Polyline and Freehand,
-                                    // where contador advances first and the polygon comes after
-                                    // the polyline.
+                                    // drawn over it. Polyline and Freehand do the same.
                                     Array.Resize(ref ((SymbolType)ObjectsList).ObjectsList, ((SymbolType)ObjectsList).ObjectsList.Length + 1);
                                     ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
                                     ((ScreenFT.Arc)group.objects[contadorFT]).lineStyle = "none";
@@ -511,8 +503,8 @@ namespace FTConverter.ObjectsScreen
                                 //Calculate bounding rectangle
                                 if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                                 if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                                 break;
                             }
                             catch
@@ -530,8 +522,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle      
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Image":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new LinkedPictureType();
@@ -540,8 +532,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle       
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
 
                         case "Text":
@@ -551,8 +543,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "StringDisplay":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
@@ -561,8 +553,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "NumericDisplay":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
@@ -571,8 +563,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "NumericDisplaySE":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new TextType();
@@ -581,8 +573,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "StringInput":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new TextBoxType();
@@ -591,8 +583,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "StringInputEnable":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new TextType();
@@ -601,8 +593,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "NumericInput":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new TextBoxType();
@@ -611,8 +603,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "NumericInputEnable":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new TextType();
@@ -621,8 +613,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
 
                         case "InterlockedButton":
@@ -632,8 +624,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "RampButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
@@ -642,8 +634,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
 
                         case "BarGraph":
@@ -653,8 +645,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Gauge":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new LinkedSymbolType();
@@ -663,8 +655,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
 
                         case "TimeAndDateDisplay":
@@ -674,8 +666,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "MomentaryButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
@@ -684,8 +676,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "MaintainedButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
@@ -694,8 +686,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "LatchedButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
@@ -704,8 +696,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "MultistateButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
@@ -714,8 +706,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "MultistateIndicator":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
@@ -724,8 +716,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "ShutdownButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new LinkedSymbolType();
@@ -734,8 +726,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "KeyButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
@@ -744,8 +736,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "Button":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
@@ -754,8 +746,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "GotoButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
@@ -764,8 +756,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "CloseButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
@@ -774,8 +766,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "ReturnToButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
@@ -784,8 +776,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         case "PrintButton":
                             ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
@@ -794,8 +786,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
 
                         case "Scale":
@@ -805,8 +797,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
 
                         case "Group":
@@ -819,8 +811,8 @@ namespace FTConverter.ObjectsScreen
                             //Calculate bounding rectangle         
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
                             if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left || left == 0) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top || top == 0) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
                             break;
                         // An unrecognised object type leaves its slot null, and the cleanup below
                         // removes it.

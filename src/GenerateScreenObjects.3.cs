@@ -1,0 +1,369 @@
+using System;
+using System.Linq;
+
+namespace FTConverter.ObjectsScreen
+{
+    public partial class GenerateScreenObjects
+    {
+        #region Shapes
+        /// <summary>
+        /// Generate Rectangle
+        /// </summary>
+        public void GenerateScreenRectangle(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Rectangle rectangle)
+        {
+            GenerateBoxShape(objectScreen, rectangle, "Generate Rectangle");
+        }
+
+        /// <summary>
+        /// Generate Ellipse
+        /// </summary>
+        public void GenerateScreenEllipse(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Ellipse ellipse)
+        {
+            GenerateBoxShape(objectScreen, ellipse, "Generate Ellipse");
+        }
+
+        /// <summary>
+        /// Generate Rounded Rectangle
+        /// </summary>
+        public void GenerateScreenRoundedRectangle(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.RoundedRectangle roundedRectangle)
+        {
+            GenerateBoxShape(objectScreen, roundedRectangle, "Generate Rounded Rectangle");
+        }
+
+        /// <summary>
+        /// Generate Line
+        /// </summary>
+        public void GenerateScreenLine(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Line line)
+        {
+            GeneratePointShape(objectScreen, line, line.line, "Generate Line");
+        }
+
+        /// <summary>
+        /// Generate Polyline
+        /// </summary>
+        public void GenerateScreenPolyline(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Polyline polyline)
+        {
+            GeneratePointShape(objectScreen, polyline, polyline.path, "Generate Polyline");
+        }
+
+        /// <summary>
+        /// Generate Polygon
+        /// </summary>
+        public void GenerateScreenPolygon(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Polygon polygon)
+        {
+            GeneratePointShape(objectScreen, polygon, polygon.path, "Generate Polygon");
+            ((ClosedPolygonType)objectScreen).Background = Fill(polygon.backStyle);
+        }
+
+        /// <summary>
+        /// Generate Image
+        /// </summary>
+        public void GenerateScreenImage(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Image image)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = image.name;
+                SetBox(objectScreen, image);
+                ((LinkedPictureType)objectScreen).FileName = image.imageName;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Image", "Invalid attribute", image.name);
+            }
+        }
+        #endregion
+
+        #region Texts
+        /// <summary>
+        /// Generate Text
+        /// </summary>
+        public void GenerateText(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Numeric Display
+        /// </summary>
+        public void GenerateScreenNumericDisplaySE(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate String or Numeric Input Enable
+        /// </summary>
+        public void GenerateTextInput(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate String Input
+        /// </summary>
+        public void GenerateScreenStringInput(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.StringInput input)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Numeric Input
+        /// </summary>
+        public void GenerateScreenNumericInput(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.NumericInput input)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Bar Graph
+        /// </summary>
+        public void GenerateScreenBarGraph(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.BarGraph barGraph)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Gauge
+        /// </summary>
+        public void GenerateScreenGauge(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Gauge gauge)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Scale
+        /// </summary>
+        public void GenerateScreenScale(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Scale scale)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region Buttons
+        /// <summary>
+        /// Generate Button
+        /// </summary>
+        public void GenerateScreenButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Button button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Goto Button
+        /// </summary>
+        public void GenerateScreenGotoButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.GotoButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Close Button
+        /// </summary>
+        public void GenerateScreenCloseButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.CloseButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Return To Button
+        /// </summary>
+        public void GenerateScreenReturnToButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.ReturnToButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Print Button
+        /// </summary>
+        public void GenerateScreenPrintButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.PrintButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Ramp Button
+        /// </summary>
+        public void GenerateScreenRampButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.RampButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Key Button
+        /// </summary>
+        public void GenerateScreenKeyButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.KeyButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Interlocked Button
+        /// </summary>
+        public void GenerateScreenInterLockedButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.InterlockedButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Shutdown Button
+        /// </summary>
+        public void GenerateScreenShutdownButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.ShutdownButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Momentary Button
+        /// </summary>
+        public void GenerateScreenMomentaryButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MomentaryButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Maintained Button
+        /// </summary>
+        public void GenerateScreenMaintainedButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MaintainedButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Latched Button
+        /// </summary>
+        public void GenerateScreenLatchedButton(ref ObjectBase objectScreen, Screen data, FactoryTalkParser facTalkParser, ScreenFT.LatchedButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Multistate Button
+        /// </summary>
+        public void GenerateScreenMultistateButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MultistateButton button)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Multistate Indicator
+        /// </summary>
+        public void GenerateScreenMultistateIndicator(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MultistateIndicator indicator)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region Group Animations
+        /// <summary>
+        /// Generate Animation Colors
+        /// </summary>
+        public void GenerateScreenAnimationColors(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser, ObjectBase symbol)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Animation Visibility and Position
+        /// </summary>
+        public void GenerateScreenAnimationVisibilityPosition(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Animation Width
+        /// </summary>
+        public void GenerateScreenAnimationWidth(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Animation Height
+        /// </summary>
+        public void GenerateScreenAnimationHeight(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Generate Animation Fill
+        /// </summary>
+        public void GenerateScreenAnimationFill(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region Common Methods
+        /// <summary>
+        /// Converts a FT command in a VBScript statement.
+        /// </summary>
+        public string ConvertCommand(string command)
+        {
+            throw new NotImplementedException();
+        }
+
+        // Box, border and fill: Rectangle, Ellipse, RoundedRectangle and the rectangle buttons.
+        private void GenerateBoxShape(ObjectBase objectScreen, ScreenFT.Base source, string kind)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = source.name;
+                SetBox(objectScreen, source);
+                ((RectangleType)objectScreen).Item = Border(source.lineStyle);
+                ((RectangleType)objectScreen).Background = Fill(source.backStyle);
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", source.name);
+            }
+        }
+
+        // Points and border: Line, Polyline and Polygon.
+        private void GeneratePointShape(ObjectBase objectScreen, ScreenFT.Base source, string points, string kind)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = source.name;
+                ((LineType)objectScreen).Points = SetPoints(objectScreen, points);
+                ((LineType)objectScreen).Item = Border(source.lineStyle);
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", source.name);
+            }
+        }
+
+        // Position: left, top, left + width, top + height.
+        private static void SetBox(ObjectBase objectScreen, ScreenFT.Base source)
+        {
+            int left = int.Parse(source.left);
+            int top = int.Parse(source.top);
+            int right = left + int.Parse(source.width);
+            int bottom = top + int.Parse(source.height);
+            objectScreen.Position = new PositionType { left = left.ToString(), top = top.ToString(), right = right.ToString(), bottom = bottom.ToString() };
+        }
+
+        // Position from the extent of "x1 y1 x2 y2 …"; returns the numbers joined by single spaces.
+        private static string SetPoints(ObjectBase objectScreen, string points)
+        {
+            int[] numbers = points.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+            int[] x = numbers.Where((n, i) => i % 2 == 0).ToArray();
+            int[] y = numbers.Where((n, i) => i % 2 == 1).ToArray();
+            objectScreen.Position = new PositionType { left = x.Min().ToString(), top = y.Min().ToString(), right = x.Max().ToString(), bottom = y.Max().ToString() };
+            return string.Join(" ", numbers);
+        }
+
+        private static BorderType Border(string lineStyle)
+        {
+            return new BorderType { StyleSpecified = true, Style = lineStyle == "none" ? BorderTypeStyle.NoLine : BorderTypeStyle.Solid };
+        }
+
+        private static ColorExType Fill(string backStyle)
+        {
+            return new ColorExType { Style = backStyle == "transparent" ? ColorExTypeStyle.None : ColorExTypeStyle.Solid };
+        }
+        #endregion
+    }
+}
