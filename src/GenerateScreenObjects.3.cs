@@ -297,11 +297,26 @@ namespace FTConverter.ObjectsScreen
 
         #region Common Methods
         /// <summary>
-        /// Converts a FT command in a VBScript statement.
+        /// Converts a FT command in a VBScript statement: Set, Toggle and Display, else an expression.
         /// </summary>
         public string ConvertCommand(string command)
         {
-            throw new NotImplementedException();
+            if (String.IsNullOrEmpty(command))
+                return command;
+
+            string[] words = command.Trim().Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            switch (words[0].ToLowerInvariant())
+            {
+                case "set":
+                    string[] operands = words[1].Trim().Split(new char[] { ' ' }, 2);
+                    return ConvertExpression(operands[0], true) + " = " + ConvertExpression(operands[1], true);
+                case "toggle":
+                    return ConvertExpression(words[1], true) + " = Not " + ConvertExpression(words[1], true);
+                case "display":
+                    return "$Open(\"" + words[1].Trim() + "\")";
+                default:
+                    return ConvertExpression(command, true);
+            }
         }
 
         // Box, border and fill: Rectangle, Ellipse, RoundedRectangle and the rectangle buttons.

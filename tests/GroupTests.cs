@@ -5,7 +5,6 @@ using ScreenFT = FTConverter.ScreenFT;
 
 namespace FTConverter.Tests
 {
-    [Collection("Log")]
     public class GroupTests
     {
         [Fact]

@@ -2,7 +2,11 @@ using System;
 using System.IO;
 using FTConverter;
 using FTConverter.ObjectsScreen;
+using Xunit;
 using ScreenFT = FTConverter.ScreenFT;
+
+// The converter keeps its prefix and log in static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FTConverter.Tests
 {
