@@ -79,7 +79,9 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateText(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text)
         {
-            throw new NotImplementedException();
+            GenerateBoxShape(objectScreen, text, "Generate Text");
+            ((RectangleType)objectScreen).Item = Border("none");
+            ((RectangleType)objectScreen).Caption = AnalyzeCaption(text.caption);
         }
 
         /// <summary>
@@ -87,7 +89,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenNumericDisplaySE(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text)
         {
-            throw new NotImplementedException();
+            GenerateDataLinkText(objectScreen, facTalkParser, text, "Generate Numeric Display");
         }
 
         /// <summary>
@@ -95,7 +97,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateTextInput(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text)
         {
-            throw new NotImplementedException();
+            GenerateDataLinkText(objectScreen, facTalkParser, text, "Generate Text Input");
         }
 
         /// <summary>
@@ -103,7 +105,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenStringInput(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.StringInput input)
         {
-            throw new NotImplementedException();
+            GenerateTextBox(objectScreen, input, "Generate String Input");
         }
 
         /// <summary>
@@ -111,7 +113,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenNumericInput(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.NumericInput input)
         {
-            throw new NotImplementedException();
+            GenerateTextBox(objectScreen, input, "Generate Numeric Input");
         }
 
         /// <summary>
@@ -119,7 +121,9 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenBarGraph(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.BarGraph barGraph)
         {
-            throw new NotImplementedException();
+            GenerateBoxShape(objectScreen, barGraph, "Generate Bar Graph");
+            objectScreen.AnimationsList = new AnimationBase[1];
+            objectScreen.AnimationsList[0] = new BargraphType { TagExpression = ConvertExpression(ConnectionExpression(barGraph, "Value")), Min = barGraph.minValue, Max = barGraph.maxValue, Direction = barGraph.fillDirection };
         }
 
         /// <summary>
@@ -127,15 +131,43 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenGauge(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Gauge gauge)
         {
-            throw new NotImplementedException();
+            GenerateLinkedSymbol(objectScreen, gauge, "Generate Gauge");
         }
 
         /// <summary>
-        /// Generate Scale
+        /// Generate Scale: a group of majorTicks ticks (at least 2) spread evenly across its box,
+        /// vertical along the width when the box is at least as wide as it is high, else horizontal.
         /// </summary>
         public void GenerateScreenScale(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Scale scale)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = scale.name;
+                SetBox(objectScreen, scale);
+                int left = int.Parse(objectScreen.Position.left);
+                int top = int.Parse(objectScreen.Position.top);
+                int right = int.Parse(objectScreen.Position.right);
+                int bottom = int.Parse(objectScreen.Position.bottom);
+                int ticks = Math.Max(2, int.Parse(scale.majorTicks));
+
+                ((SymbolType)objectScreen).ObjectsList = new ObjectBase[ticks];
+                for (int i = 0; i < ticks; i++)
+                {
+                    int x = left + i * (right - left) / (ticks - 1);
+                    int y = top + i * (bottom - top) / (ticks - 1);
+                    LineType tick = new LineType();
+                    if (right - left >= bottom - top)
+                        tick.Points = SetPoints(tick, x + " " + top + " " + x + " " + bottom);
+                    else
+                        tick.Points = SetPoints(tick, left + " " + y + " " + right + " " + y);
+                    tick.Item = Border("solid");
+                    ((SymbolType)objectScreen).ObjectsList[i] = tick;
+                }
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Scale", "Invalid attribute", scale.name);
+            }
         }
         #endregion
 
@@ -348,6 +380,61 @@ namespace FTConverter.ObjectsScreen
             {
                 FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", source.name);
             }
+        }
+
+        // Box, then the text data link and the caption it built: displays and enabled inputs.
+        private void GenerateDataLinkText(ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Text text, string kind)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = text.name;
+                SetBox(objectScreen, text);
+                objectScreen.AnimationsList = new AnimationBase[1];
+                GenerateScreenAnimationTextDataLink(ref objectScreen.AnimationsList[0], text, facTalkParser);
+                ((TextType)objectScreen).Caption = text.caption;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", text.name);
+            }
+        }
+
+        // Box and the converted value: string and numeric inputs.
+        private void GenerateTextBox(ObjectBase objectScreen, ScreenFT.Base input, string kind)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = input.name;
+                SetBox(objectScreen, input);
+                ((TextBoxType)objectScreen).TagExpression = ConvertExpression(ConnectionExpression(input, "Value"));
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", input.name);
+            }
+        }
+
+        // Box, the object's type as the symbol, and "#name:expression " for each connection.
+        private void GenerateLinkedSymbol(ObjectBase objectScreen, ScreenFT.Base source, string kind)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = source.name;
+                SetBox(objectScreen, source);
+                ((LinkedSymbolType)objectScreen).SymbolName = source.typeObject;
+                ((LinkedSymbolType)objectScreen).Parameters = string.Concat(source.connections.connection.Select(c => "#" + c.name + ":" + ConvertExpression(c.expression) + " "));
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", source.name);
+            }
+        }
+
+        // The expression of the connection with that name, or null.
+        private static string ConnectionExpression(ScreenFT.Base source, string name)
+        {
+            ScreenFT.Connection connection = source.connections.connection.Find(c => c.name == name);
+            return connection == null ? null : connection.expression;
         }
 
         // Position: left, top, left + width, top + height.
