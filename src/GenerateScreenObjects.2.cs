@@ -289,14 +289,14 @@ namespace FTConverter.ObjectsScreen
                             switch (((ScreenFT.RampButton)obj).connections.connection[i].name)
                             {
                                 case "Value":
-                                    // Connection expressions for ramp and limit are inserted into
-                                    // the script unconverted. Only the value tag goes through
-                                    // ConvertExpression.
+                                    // The value tag is converted where it is used below. The ramp
+                                    // and limit expressions go through ConvertExpression here, so
+                                    // the script holds VBScript for all three.
                                     sTag1 = ((ScreenFT.RampButton)obj).connections.connection[i].expression; break;
                                 case "Ramp":
-                                    sTag2 = ((ScreenFT.RampButton)obj).connections.connection[i].expression; break;
+                                    sTag2 = ConvertExpression(((ScreenFT.RampButton)obj).connections.connection[i].expression, true); break;
                                 case "Limit":
-                                    sTag3 = ((ScreenFT.RampButton)obj).connections.connection[i].expression; break;
+                                    sTag3 = ConvertExpression(((ScreenFT.RampButton)obj).connections.connection[i].expression, true); break;
                             }
                         }
                         catch

@@ -177,7 +177,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Button button)
         {
-            throw new NotImplementedException();
+            GenerateCaptionButton(objectScreen, facTalkParser, button, "Generate Button", true);
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenGotoButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.GotoButton button)
         {
-            throw new NotImplementedException();
+            GenerateRectangleButton(objectScreen, facTalkParser, button, "Generate Goto Button");
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenCloseButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.CloseButton button)
         {
-            throw new NotImplementedException();
+            GenerateRectangleButton(objectScreen, facTalkParser, button, "Generate Close Button");
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenReturnToButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.ReturnToButton button)
         {
-            throw new NotImplementedException();
+            GenerateRectangleButton(objectScreen, facTalkParser, button, "Generate Return To Button");
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenPrintButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.PrintButton button)
         {
-            throw new NotImplementedException();
+            GenerateCaptionButton(objectScreen, facTalkParser, button, "Generate Print Button", true);
         }
 
         /// <summary>
@@ -217,15 +217,15 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenRampButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.RampButton button)
         {
-            throw new NotImplementedException();
+            GenerateCaptionButton(objectScreen, facTalkParser, button, "Generate Ramp Button", true);
         }
 
         /// <summary>
-        /// Generate Key Button
+        /// Generate Key Button: the command conversion has no key-button case, so it gets no command.
         /// </summary>
         public void GenerateScreenKeyButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.KeyButton button)
         {
-            throw new NotImplementedException();
+            GenerateCaptionButton(objectScreen, facTalkParser, button, "Generate Key Button", false);
         }
 
         /// <summary>
@@ -233,7 +233,18 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenInterLockedButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.InterlockedButton button)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = button.name;
+                SetBox(objectScreen, button);
+                ((RadioButtonType)objectScreen).Caption = AnalyzeCaption(button.caption);
+                ((RadioButtonType)objectScreen).TagExpression = ConvertExpression(ConnectionExpression(button, "Value"));
+                ((RadioButtonType)objectScreen).TrueValue = button.value;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Interlocked Button", "Invalid attribute", button.name);
+            }
         }
 
         /// <summary>
@@ -241,7 +252,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenShutdownButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.ShutdownButton button)
         {
-            throw new NotImplementedException();
+            GenerateLinkedSymbol(objectScreen, button, "Generate Shutdown Button");
         }
 
         /// <summary>
@@ -249,31 +260,39 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenMomentaryButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MomentaryButton button)
         {
-            throw new NotImplementedException();
+            GenerateStateGroup(objectScreen, facTalkParser, button, "Generate Momentary Button", true, null);
         }
 
         /// <summary>
-        /// Generate Maintained Button
+        /// Generate Maintained Button: each press moves the value to the next state.
         /// </summary>
         public void GenerateScreenMaintainedButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MaintainedButton button)
         {
-            throw new NotImplementedException();
+            GenerateStateGroup(objectScreen, facTalkParser, button, "Generate Maintained Button", true, () => NextStateScript(button));
         }
 
         /// <summary>
-        /// Generate Latched Button
+        /// Generate Latched Button: a press sets the value to 1, and the screen resets it to 0 while
+        /// the handshake holds.
         /// </summary>
         public void GenerateScreenLatchedButton(ref ObjectBase objectScreen, Screen data, FactoryTalkParser facTalkParser, ScreenFT.LatchedButton button)
         {
-            throw new NotImplementedException();
+            GenerateStateGroup(objectScreen, facTalkParser, button, "Generate Latched Button", true, () =>
+            {
+                string value = ConvertExpression(ConnectionExpression(button, "Value"), true);
+                string handshake = ConnectionExpression(button, "Handshake");
+                if (handshake != null)
+                    data.WhileOpenScript += "If " + ConvertExpression(handshake, true) + " Then\n     " + value + " = 0\nEnd If\n";
+                return value + " = 1";
+            });
         }
 
         /// <summary>
-        /// Generate Multistate Button
+        /// Generate Multistate Button: each press moves the value to the next state.
         /// </summary>
         public void GenerateScreenMultistateButton(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MultistateButton button)
         {
-            throw new NotImplementedException();
+            GenerateStateGroup(objectScreen, facTalkParser, button, "Generate Multistate Button", true, () => NextStateScript(button));
         }
 
         /// <summary>
@@ -281,7 +300,7 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenMultistateIndicator(ref ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.MultistateIndicator indicator)
         {
-            throw new NotImplementedException();
+            GenerateStateGroup(objectScreen, facTalkParser, indicator, "Generate Multistate Indicator", false, null);
         }
         #endregion
 
@@ -428,6 +447,76 @@ namespace FTConverter.ObjectsScreen
             {
                 FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", source.name);
             }
+        }
+
+        // Box and caption, and the command when withCommand: Button, PrintButton, RampButton, KeyButton.
+        private void GenerateCaptionButton(ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Base button, string kind, bool withCommand)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = button.name;
+                SetBox(objectScreen, button);
+                ((ButtonType)objectScreen).Caption = AnalyzeCaption(button.caption);
+                if (withCommand)
+                    SetCommand(objectScreen, facTalkParser, button);
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", button.name);
+            }
+        }
+
+        // As a rectangle, plus caption and command: GotoButton, CloseButton, ReturnToButton.
+        private void GenerateRectangleButton(ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Base button, string kind)
+        {
+            GenerateBoxShape(objectScreen, button, kind);
+            ((RectangleType)objectScreen).Caption = AnalyzeCaption(button.caption);
+            SetCommand(objectScreen, facTalkParser, button);
+        }
+
+        // A group of one rectangle per state, each visible while the indicator (else the value)
+        // holds that state's value. Buttons also get the command, whose press script pressScript
+        // writes when given.
+        private void GenerateStateGroup(ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Base source, string kind, bool withCommand, Func<string> pressScript)
+        {
+            try
+            {
+                FtGlobal.currentObjectGenerating = source.name;
+                SetBox(objectScreen, source);
+                string indicator = ConvertExpression(ConnectionExpression(source, "Indicator") ?? ConnectionExpression(source, "Value"));
+                ((SymbolType)objectScreen).ObjectsList = new ObjectBase[source.states.Count];
+                for (int i = 0; i < source.states.Count; i++)
+                {
+                    RectangleType state = new RectangleType { Item = Border("solid"), Background = Fill("solid"), Caption = AnalyzeCaption(source.states[i].caption) };
+                    SetBox(state, source);
+                    state.AnimationsList = new AnimationBase[] { new VisibilityPositionType { Visibility = indicator + " = " + source.states[i].value } };
+                    ((SymbolType)objectScreen).ObjectsList[i] = state;
+                }
+                if (withCommand)
+                    SetCommand(objectScreen, facTalkParser, source);
+                if (pressScript != null)
+                    ((CommandType)objectScreen.AnimationsList[0]).OnDown.Item = pressScript();
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, kind, "Invalid attribute", source.name);
+            }
+        }
+
+        // "If V = s0 Then V = s1 ElseIf V = s1 Then V = s2 … Else V = s0 End If" in VBScript.
+        private string NextStateScript(ScreenFT.Base button)
+        {
+            string value = ConvertExpression(ConnectionExpression(button, "Value"), true);
+            string script = string.Empty;
+            for (int i = 0; i < button.states.Count - 1; i++)
+                script += (i == 0 ? "If " : "ElseIf ") + value + " = " + button.states[i].value + " Then\n     " + value + " = " + button.states[i + 1].value + "\n";
+            return script + "Else\n     " + value + " = " + button.states[0].value + "\nEnd If";
+        }
+
+        private void SetCommand(ObjectBase objectScreen, FactoryTalkParser facTalkParser, ScreenFT.Base source)
+        {
+            objectScreen.AnimationsList = new AnimationBase[1];
+            GenerateScreenAnimationCommand(ref objectScreen.AnimationsList[0], source, facTalkParser);
         }
 
         // The expression of the connection with that name, or null.
