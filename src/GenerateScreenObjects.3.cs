@@ -123,7 +123,7 @@ namespace FTConverter.ObjectsScreen
         {
             GenerateBoxShape(objectScreen, barGraph, "Generate Bar Graph");
             objectScreen.AnimationsList = new AnimationBase[1];
-            objectScreen.AnimationsList[0] = new BargraphType { TagExpression = ConvertExpression(ConnectionExpression(barGraph, "Value")), Min = barGraph.minValue, Max = barGraph.maxValue, Direction = barGraph.fillDirection };
+            objectScreen.AnimationsList[0] = Bargraph(ConnectionExpression(barGraph, "Value"), barGraph.minValue, barGraph.maxValue, barGraph.fillDirection);
         }
 
         /// <summary>
@@ -306,35 +306,87 @@ namespace FTConverter.ObjectsScreen
 
         #region Group Animations
         /// <summary>
-        /// Generate Animation Colors
+        /// Generate Animation Colors: the expression and one colour per value.
         /// </summary>
         public void GenerateScreenAnimationColors(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser, ObjectBase symbol)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = group.name;
+                ColorsType colors = new ColorsType();
+                colors.TagExpression = ConvertExpression(group.animations.animateColor.expression);
+                colors.Colors = group.animations.animateColor.color.Select(c => new ColorChangeType { Value = c.value, Color = c.backColor1 }).ToArray();
+                animationList = colors;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Colors", "Invalid attribute", group.name);
+            }
         }
 
         /// <summary>
-        /// Generate Animation Visibility and Position
+        /// Generate Animation Visibility and Position: the visibility, and the horizontal and vertical
+        /// ranges from a slider if set, else from a position animation.
         /// </summary>
         public void GenerateScreenAnimationVisibilityPosition(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = group.name;
+                ScreenFT.Animations animations = group.animations;
+                VisibilityPositionType visibility = new VisibilityPositionType();
+                if (animations.animateVisibility != null)
+                {
+                    if (animations.animateVisibility.expressionTrueState == "invisible")
+                        visibility.Visibility = ConvertExpression("NOT (" + animations.animateVisibility.expression + ")");
+                    else
+                        visibility.Visibility = ConvertExpression(animations.animateVisibility.expression);
+                }
+                visibility.Horizontal = Range(animations.animateHorizontalSlider ?? animations.animateHorizontalPosition);
+                visibility.Vertical = Range(animations.animateVerticalSlider ?? animations.animateVerticalPosition);
+                visibility.Slider = animations.animateHorizontalSlider != null || animations.animateVerticalSlider != null;
+                animationList = visibility;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Visibility Position", "Invalid attribute", group.name);
+            }
         }
 
         /// <summary>
-        /// Generate Animation Width
+        /// Generate Animation Width: the width range of the Resize dynamic in the slot.
         /// </summary>
         public void GenerateScreenAnimationWidth(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = group.name;
+                ResizeType resize = animationList as ResizeType ?? new ResizeType();
+                resize.Width = Range(group.animations.animateWidth);
+                animationList = resize;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Width", "Invalid attribute", group.name);
+            }
         }
 
         /// <summary>
-        /// Generate Animation Height
+        /// Generate Animation Height: the height range of the Resize dynamic in the slot.
         /// </summary>
         public void GenerateScreenAnimationHeight(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = group.name;
+                ResizeType resize = animationList as ResizeType ?? new ResizeType();
+                resize.Height = Range(group.animations.animateHeight);
+                animationList = resize;
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Height", "Invalid attribute", group.name);
+            }
         }
 
         /// <summary>
@@ -342,7 +394,16 @@ namespace FTConverter.ObjectsScreen
         /// </summary>
         public void GenerateScreenAnimationFill(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
-            throw new NotImplementedException();
+            try
+            {
+                FtGlobal.currentObjectGenerating = group.name;
+                ScreenFT.AnimateRange fill = group.animations.animateFill;
+                animationList = Bargraph(fill.expression, fill.minValue, fill.maxValue, fill.fillDirection);
+            }
+            catch
+            {
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Fill", "Invalid attribute", group.name);
+            }
         }
         #endregion
 
@@ -517,6 +578,19 @@ namespace FTConverter.ObjectsScreen
         {
             objectScreen.AnimationsList = new AnimationBase[1];
             GenerateScreenAnimationCommand(ref objectScreen.AnimationsList[0], source, facTalkParser);
+        }
+
+        // A range animation with its expression converted, or null when there is none.
+        private RangeType Range(ScreenFT.AnimateRange range)
+        {
+            if (range == null)
+                return null;
+            return new RangeType { TagExpression = ConvertExpression(range.expression), Min = range.minValue, Max = range.maxValue, Offset = range.offset };
+        }
+
+        private BargraphType Bargraph(string expression, string min, string max, string direction)
+        {
+            return new BargraphType { TagExpression = ConvertExpression(expression), Min = min, Max = max, Direction = direction };
         }
 
         // The expression of the connection with that name, or null.
