@@ -94,13 +94,14 @@ namespace FTConverter.ObjectsScreen
                 #endregion
 
                 #region String Input/Enable 
-                // The whole region sits in one try. If connection 0 is missing, the settings and
-                // placeholders after that point are never applied, and no log entry is written.
+                // Connection 0 is read in its own try, so a missing one is logged and the settings
+                // and placeholders after it are still applied.
                 if (facTalkParserList.typeObject.Equals("StringInputEnable"))
                 {
                     try
                     {
-                        ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[0].expression);
+                        try { ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[0].expression); }
+                        catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", facTalkParserList.name); }
                         ((TextDataLinkType)animationList).InputEnabledSpecified = true;
                         ((TextDataLinkType)animationList).InputEnabled = true;
                         ((TextDataLinkType)animationList).FormatSpecified = true;
@@ -114,14 +115,14 @@ namespace FTConverter.ObjectsScreen
                             ((ScreenFT.Text)facTalkParserList).caption += ": ";
 
                         // The placeholder count equals numberOfInputCharacters. For example "8"
-                        // gives "########". A non-numeric value throws and is swallowed by the
-                        // catch at 97.
+                        // gives "########". A non-numeric value throws and is logged by the
+                        // catch below.
                         for (int i = 0; i < int.Parse(((ScreenFT.Text)facTalkParserList).stringInputEnable.numberOfInputCharacters); i++)
                         {
                             ((ScreenFT.Text)facTalkParserList).caption += "#";
                         }
                     }
-                    catch { }
+                    catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", facTalkParserList.name); }
                 }
                 #endregion
 
@@ -369,7 +370,7 @@ namespace FTConverter.ObjectsScreen
                         {
                             // Every action other than "normallyOpen" is written as normally
                             // closed. The release handler waits holdTime before restoring the tag.
-                            // A missing connection 0 is swallowed, leaving both handlers empty.
+                            // A missing connection 0 is logged, and both handlers stay empty.
                             if (((ScreenFT.MomentaryButton)obj).buttonAction == "normallyOpen")
                             {
                                 ((CommandType)animationList).OnDown.Item = ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 1";
@@ -383,7 +384,7 @@ namespace FTConverter.ObjectsScreen
                         }
                         catch
                         {
-
+                            FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Command", "Invalid attribute", obj.name);
                         }
                     }
                 }
