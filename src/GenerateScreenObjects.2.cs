@@ -140,9 +140,9 @@ namespace FTConverter.ObjectsScreen
                                 case "Value":
                                     ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
                                 case "Minimum":
-                                    ((TextDataLinkType)animationList).Min = ((ScreenFT.Text)facTalkParserList).connections.connection[i].expression; break;
+                                    ((TextDataLinkType)animationList).Min = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
                                 case "Maximum":
-                                    ((TextDataLinkType)animationList).Max = ((ScreenFT.Text)facTalkParserList).connections.connection[i].expression; break;
+                                    ((TextDataLinkType)animationList).Max = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
                             }
                         }
                         catch
@@ -189,9 +189,9 @@ namespace FTConverter.ObjectsScreen
                                 case "Value":
                                     ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
                                 case "Minimum":
-                                    ((TextDataLinkType)animationList).Min = ((ScreenFT.Text)facTalkParserList).connections.connection[i].expression; break;
+                                    ((TextDataLinkType)animationList).Min = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
                                 case "Maximum":
-                                    ((TextDataLinkType)animationList).Max = ((ScreenFT.Text)facTalkParserList).connections.connection[i].expression; break;
+                                    ((TextDataLinkType)animationList).Max = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
                             }
                         }
                         catch

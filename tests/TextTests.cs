@@ -32,6 +32,7 @@ namespace FTConverter.Tests
             ScreenFT.Text display = WithValue(new ScreenFT.Text { typeObject = "NumericDisplaySE", left = "0", top = "20", width = "40", height = "10", caption = "" }, "{Flow}");
             display.numericDisplaySE.format = "decimal";
             display.numericDisplaySE.fieldLength = "6";
+            display.connections.connection.Add(new ScreenFT.Connection { name = "Minimum", expression = "{Lo}" });
             ScreenFT.Text stringEnable = WithValue(new ScreenFT.Text { typeObject = "StringInputEnable", left = "0", top = "30", width = "40", height = "10", caption = "Name" }, "{Name}");
             stringEnable.stringInputEnable.numberOfInputCharacters = "4";
             ScreenFT.Text numericEnable = WithValue(new ScreenFT.Text { typeObject = "NumericInputEnable", left = "0", top = "40", width = "40", height = "10", caption = "" }, "{SP}");
@@ -60,6 +61,7 @@ namespace FTConverter.Tests
             Assert.Equal("######", numericDisplay.Caption);
             TextDataLinkType link = Assert.IsType<TextDataLinkType>(Assert.Single(numericDisplay.AnimationsList));
             Assert.Equal("Flow", link.TagExpression);
+            Assert.Equal("Lo", link.Min);
             Assert.Equal(OutputFormatType.Decimal, link.Format);
             Assert.False(link.InputEnabled);
             Assert.Equal("0 20 40 30", Convert.Box(numericDisplay));
@@ -126,7 +128,7 @@ namespace FTConverter.Tests
 
         [Theory]
         [InlineData("false", "0", "100")]
-        [InlineData("true", "{Lo}", "{Hi}")]
+        [InlineData("true", "Lo", "Hi")]
         public void ANumericInputTakesFixedOrVariableLimits(string useVariableMinMax, string min, string max)
         {
             ScreenFT.Text text = WithValue(new ScreenFT.Text { typeObject = "NumericInputEnable", caption = "SP" }, "{SP}");
