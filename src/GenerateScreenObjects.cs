@@ -15,7 +15,7 @@ namespace FTConverter.ObjectsScreen
         /// group position is the union of the children's boxes. On an unhandled failure the symbol
         /// is set to null.
         /// </summary>
-        public void GenerateScreenGroup(ref ObjectBase ObjectsList, FactoryTalkParser facTalkParser, ScreenFT.Group group, int iObjIND, Screen data)
+        public void GenerateScreenGroup(ref ObjectBase symbol, FactoryTalkParser facTalkParser, ScreenFT.Group group, int iObjIND, Screen data)
         {
             try
             {
@@ -26,7 +26,7 @@ namespace FTConverter.ObjectsScreen
                 int right = 0;
                 int bottom = 0;
 
-                bool galaxyAnimations = false;
+                bool hasAnimations = false;
 
                 // This is the source child count. It grows inside the loop whenever one source
                 // object yields two output objects.
@@ -47,14 +47,14 @@ namespace FTConverter.ObjectsScreen
                 {
                     // There are six animation slots, and only indices 0 to 3 are filled here.
                     // Visibility and all four position or slider animations share slot 1.
-                    ObjectsList.AnimationsList = new AnimationBase[6];
-                    galaxyAnimations = true;
+                    symbol.AnimationsList = new AnimationBase[6];
+                    hasAnimations = true;
                 }
 
                 if (group.animations.animateColor != null)
                 {
                     // Only the colour conversion receives the symbol itself as well as the group.
-                    GenerateScreenAnimationColors(ref ObjectsList.AnimationsList[0], group, facTalkParser, ObjectsList);
+                    GenerateScreenAnimationColors(ref symbol.AnimationsList[0], group, facTalkParser, symbol);
                 }
                 if (group.animations.animateVisibility != null ||
                     group.animations.animateHorizontalPosition != null ||
@@ -62,33 +62,33 @@ namespace FTConverter.ObjectsScreen
                     group.animations.animateHorizontalSlider != null ||
                     group.animations.animateVerticalSlider != null)
                 {
-                    GenerateScreenAnimationVisibilityPosition(ref ObjectsList.AnimationsList[1], group, facTalkParser);
+                    GenerateScreenAnimationVisibilityPosition(ref symbol.AnimationsList[1], group, facTalkParser);
                 }
                 if (group.animations.animateWidth != null)
                 {
                     // Width and height both target slot 2. When a group has both, the height call
                     // runs last and receives the same slot.
-                    GenerateScreenAnimationWidth(ref ObjectsList.AnimationsList[2], group, facTalkParser);
+                    GenerateScreenAnimationWidth(ref symbol.AnimationsList[2], group, facTalkParser);
                 }
                 if (group.animations.animateHeight != null)
                 {
-                    GenerateScreenAnimationHeight(ref ObjectsList.AnimationsList[2], group, facTalkParser);
+                    GenerateScreenAnimationHeight(ref symbol.AnimationsList[2], group, facTalkParser);
                 }
                 if (group.animations.animateFill != null)
                 {
-                    GenerateScreenAnimationFill(ref ObjectsList.AnimationsList[3], group, facTalkParser);
+                    GenerateScreenAnimationFill(ref symbol.AnimationsList[3], group, facTalkParser);
                 }
 
                 // With animations, one slot beyond the children is reserved for the 1×1 borderless
                 // rectangle added after the loop. That slot stays last because later growth only
                 // appends.
-                if (galaxyAnimations)
+                if (hasAnimations)
                 {
-                    ((SymbolType)ObjectsList).ObjectsList = new ObjectBase[nobjects + 1];
+                    ((SymbolType)symbol).ObjectsList = new ObjectBase[nobjects + 1];
                 }
                 else
                 {
-                    ((SymbolType)ObjectsList).ObjectsList = new ObjectBase[nobjects];
+                    ((SymbolType)symbol).ObjectsList = new ObjectBase[nobjects];
                 }
 
                 // contador indexes the output array and contadorFT indexes the source objects.
@@ -102,49 +102,49 @@ namespace FTConverter.ObjectsScreen
                     switch (group.objects[contadorFT].typeObject)
                     {
                         case "Rectangle":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenRectangle(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenRectangle(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle 
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
                             // Position values are strings. A non-integer value makes Int32.Parse
                             // throw, and that exception abandons the whole group through the outer
                             // catch.
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Line":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new LineType();
-                            GenerateScreenLine(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Line)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new LineType();
+                            GenerateScreenLine(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Line)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle 
                             // A line's extent is read from the converted object, whose Position
                             // holds the real extent whatever order the end points are stored in.
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Ellipse":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new EllipseType();
-                            GenerateScreenEllipse(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Ellipse)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new EllipseType();
+                            GenerateScreenEllipse(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Ellipse)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle 
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "RoundedRectangle":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RoundedRectangleType();
-                            GenerateScreenRoundedRectangle(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.RoundedRectangle)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RoundedRectangleType();
+                            GenerateScreenRoundedRectangle(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.RoundedRectangle)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle            
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Polyline":
                             if (((ScreenFT.Polyline)group.objects[contadorFT]).backStyle != "transparent")
@@ -153,62 +153,62 @@ namespace FTConverter.ObjectsScreen
                                 nobjects++;
                                 // The array grows by one each time a second object is emitted. The
                                 // source count alone would leave no slot for it.
-                                Array.Resize(ref ((SymbolType)ObjectsList).ObjectsList, ((SymbolType)ObjectsList).ObjectsList.Length + 1);
-                                ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
+                                Array.Resize(ref ((SymbolType)symbol).ObjectsList, ((SymbolType)symbol).ObjectsList.Length + 1);
+                                ((SymbolType)symbol).ObjectsList[contador] = new ClosedPolygonType();
                                 string lineStyle = ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle;
                                 ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = "none";
                                 // The fill polygon takes the current slot and is drawn without a border.
                                 // The source's lineStyle is then restored and contador advances, so the
                                 // outline follows the fill and is drawn over it, as in the Arc branch.
-                                GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                                GenerateScreenPolygon(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
                                 ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = lineStyle;
                                 contador++;
                             }
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
-                            GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador] = new OpenPolygonType();
+                            GenerateScreenPolyline(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
                             // The TabOrder and bounding box below are taken from the outline.
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Polygon":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
-                            GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new ClosedPolygonType();
+                            GenerateScreenPolygon(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Freehand":
                             if (((ScreenFT.Polyline)group.objects[contadorFT]).backStyle != "transparent")
                             {
                                 //Generate Polygon
                                 nobjects++;
-                                Array.Resize(ref ((SymbolType)ObjectsList).ObjectsList, ((SymbolType)ObjectsList).ObjectsList.Length + 1);
-                                ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
+                                Array.Resize(ref ((SymbolType)symbol).ObjectsList, ((SymbolType)symbol).ObjectsList.Length + 1);
+                                ((SymbolType)symbol).ObjectsList[contador] = new ClosedPolygonType();
                                 string lineStyle = ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle;
                                 ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = "none";
                                 // The fill polygon takes the current slot and is drawn without a border.
                                 // The source's lineStyle is then restored and contador advances, so the
                                 // outline follows the fill and is drawn over it, as in the Arc branch.
-                                GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                                GenerateScreenPolygon(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
                                 ((ScreenFT.Polyline)group.objects[contadorFT]).lineStyle = lineStyle;
                                 contador++;
                             }
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
-                            GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador] = new OpenPolygonType();
+                            GenerateScreenPolyline(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
                             // The TabOrder and bounding box below are taken from the outline.
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Wedge":
                             try
@@ -348,16 +348,16 @@ namespace FTConverter.ObjectsScreen
                                 ((ScreenFT.Wedge)group.objects[contadorFT]).path += (int)(centery - factorHeight * System.Math.Sin(endAngle)) + " ";
 
                                 //Generate Polygon
-                                ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
+                                ((SymbolType)symbol).ObjectsList[contador] = new ClosedPolygonType();
                                 // The wedge, now with a path, is rendered as a closed polygon. Its
                                 // bounding box is taken from the generated polygon.
-                                GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
-                                ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                                GenerateScreenPolygon(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                                ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                                 //Calculate bounding rectangle
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                                 // This break leaves the switch from inside the try. The catch
                                 // below runs only when parsing or generation throws.
                                 break;
@@ -368,7 +368,7 @@ namespace FTConverter.ObjectsScreen
                                 // cleanup loop at the end removes it, so one bad wedge does not
                                 // discard the whole group.
                                 FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Wedge - Group", "Error generating object", ((ScreenFT.Polygon)group.objects[contadorFT]).name);
-                                ((SymbolType)ObjectsList).ObjectsList[contador] = null;
+                                ((SymbolType)symbol).ObjectsList[contador] = null;
                             }
                             break;
                         case "Arc":
@@ -487,24 +487,24 @@ namespace FTConverter.ObjectsScreen
                                     // polygon at the current slot and only then advances contador.
                                     // That puts the fill before the outline, so the outline is
                                     // drawn over it. Polyline and Freehand do the same.
-                                    Array.Resize(ref ((SymbolType)ObjectsList).ObjectsList, ((SymbolType)ObjectsList).ObjectsList.Length + 1);
-                                    ((SymbolType)ObjectsList).ObjectsList[contador] = new ClosedPolygonType();
+                                    Array.Resize(ref ((SymbolType)symbol).ObjectsList, ((SymbolType)symbol).ObjectsList.Length + 1);
+                                    ((SymbolType)symbol).ObjectsList[contador] = new ClosedPolygonType();
                                     ((ScreenFT.Arc)group.objects[contadorFT]).lineStyle = "none";
-                                    GenerateScreenPolygon(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
+                                    GenerateScreenPolygon(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polygon)group.objects[contadorFT]);
                                     contador++;
                                 }
                                 ((ScreenFT.Arc)group.objects[contadorFT]).lineStyle = lineStyle;
-                                ((SymbolType)ObjectsList).ObjectsList[contador] = new OpenPolygonType();
+                                ((SymbolType)symbol).ObjectsList[contador] = new OpenPolygonType();
                                 // When the arc is filled, this polyline is written to the slot
                                 // after the fill polygon. The TabOrder and bounding box below are
                                 // taken from this polyline, not from the fill.
-                                GenerateScreenPolyline(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
-                                ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                                GenerateScreenPolyline(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Polyline)group.objects[contadorFT]);
+                                ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                                 //Calculate bounding rectangle
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                                if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                                if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                                 break;
                             }
                             catch
@@ -512,307 +512,307 @@ namespace FTConverter.ObjectsScreen
                                 // A failed arc is logged and its current slot is nulled so the
                                 // cleanup loop can drop it. The rest of the group still converts.
                                 FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Arc - Group", "Error generating object", ((ScreenFT.Polyline)group.objects[contadorFT]).name);
-                                ((SymbolType)ObjectsList).ObjectsList[contador] = null;
+                                ((SymbolType)symbol).ObjectsList[contador] = null;
                             }
                             break;
                         case "Panel":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenRectangle(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenRectangle(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle      
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Image":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new LinkedPictureType();
-                            GenerateScreenImage(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Image)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new LinkedPictureType();
+                            GenerateScreenImage(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Image)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle       
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
 
                         case "Text":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateText(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateText(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "StringDisplay":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenRectangle(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenRectangle(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "NumericDisplay":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenRectangle(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenRectangle(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "NumericDisplaySE":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new TextType();
-                            GenerateScreenNumericDisplaySE(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new TextType();
+                            GenerateScreenNumericDisplaySE(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "StringInput":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new TextBoxType();
-                            GenerateScreenStringInput(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.StringInput)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new TextBoxType();
+                            GenerateScreenStringInput(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.StringInput)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "StringInputEnable":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new TextType();
-                            GenerateTextInput(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new TextType();
+                            GenerateTextInput(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "NumericInput":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new TextBoxType();
-                            GenerateScreenNumericInput(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.NumericInput)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new TextBoxType();
+                            GenerateScreenNumericInput(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.NumericInput)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "NumericInputEnable":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new TextType();
-                            GenerateTextInput(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new TextType();
+                            GenerateTextInput(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Text)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
 
                         case "InterlockedButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RadioButtonType();
-                            GenerateScreenInterLockedButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.InterlockedButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RadioButtonType();
+                            GenerateScreenInterLockedButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.InterlockedButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "RampButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
-                            GenerateScreenRampButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.RampButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new ButtonType();
+                            GenerateScreenRampButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.RampButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
 
                         case "BarGraph":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();                         
-                            GenerateScreenBarGraph(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.BarGraph)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();                         
+                            GenerateScreenBarGraph(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.BarGraph)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Gauge":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new LinkedSymbolType();
-                            GenerateScreenGauge(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Gauge)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new LinkedSymbolType();
+                            GenerateScreenGauge(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Gauge)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
 
                         case "TimeAndDateDisplay":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenRectangle(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenRectangle(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Rectangle)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "MomentaryButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
-                            GenerateScreenMomentaryButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.MomentaryButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
+                            GenerateScreenMomentaryButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.MomentaryButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "MaintainedButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
-                            GenerateScreenMaintainedButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.MaintainedButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
+                            GenerateScreenMaintainedButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.MaintainedButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "LatchedButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
-                            GenerateScreenLatchedButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], data, facTalkParser, (ScreenFT.LatchedButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
+                            GenerateScreenLatchedButton(ref ((SymbolType)symbol).ObjectsList[contador], data, facTalkParser, (ScreenFT.LatchedButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "MultistateButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
-                            GenerateScreenMultistateButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.MultistateButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
+                            GenerateScreenMultistateButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.MultistateButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "MultistateIndicator":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
-                            GenerateScreenMultistateIndicator(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.MultistateIndicator)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
+                            GenerateScreenMultistateIndicator(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.MultistateIndicator)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "ShutdownButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new LinkedSymbolType();
-                            GenerateScreenShutdownButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.ShutdownButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new LinkedSymbolType();
+                            GenerateScreenShutdownButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.ShutdownButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "KeyButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
-                            GenerateScreenKeyButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.KeyButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new ButtonType();
+                            GenerateScreenKeyButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.KeyButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "Button":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
-                            GenerateScreenButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Button)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new ButtonType();
+                            GenerateScreenButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Button)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "GotoButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenGotoButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.GotoButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenGotoButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.GotoButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "CloseButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenCloseButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.CloseButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenCloseButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.CloseButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "ReturnToButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new RectangleType();
-                            GenerateScreenReturnToButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.ReturnToButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new RectangleType();
+                            GenerateScreenReturnToButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.ReturnToButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         case "PrintButton":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new ButtonType();
-                            GenerateScreenPrintButton(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.PrintButton)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new ButtonType();
+                            GenerateScreenPrintButton(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.PrintButton)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
 
                         case "Scale":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
-                            GenerateScreenScale(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Scale)group.objects[contadorFT]);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
+                            GenerateScreenScale(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Scale)group.objects[contadorFT]);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
 
                         case "Group":
-                            ((SymbolType)ObjectsList).ObjectsList[contador] = new GroupType();
+                            ((SymbolType)symbol).ObjectsList[contador] = new GroupType();
                             // The nested group recurses with the output index as its iObjIND. Its
                             // own children therefore take TabOrder contador + 1, while this node
                             // gets iObjIND + 1 like its siblings.
-                            GenerateScreenGroup(ref ((SymbolType)ObjectsList).ObjectsList[contador], facTalkParser, (ScreenFT.Group)group.objects[contadorFT], contador, data);
-                            ((SymbolType)ObjectsList).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
+                            GenerateScreenGroup(ref ((SymbolType)symbol).ObjectsList[contador], facTalkParser, (ScreenFT.Group)group.objects[contadorFT], contador, data);
+                            ((SymbolType)symbol).ObjectsList[contador].TabOrder = (iObjIND + 1).ToString();
                             //Calculate bounding rectangle         
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.right);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.bottom);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.left);
-                            if (System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)ObjectsList).ObjectsList[contador].Position.top);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right) > right) right = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.right);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom) > bottom) bottom = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.bottom);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left) < left) left = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.left);
+                            if (System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top) < top) top = System.Int32.Parse(((SymbolType)symbol).ObjectsList[contador].Position.top);
                             break;
                         // An unrecognised object type leaves its slot null, and the cleanup below
                         // removes it.
@@ -822,41 +822,41 @@ namespace FTConverter.ObjectsScreen
                     // The group position is rebuilt after every child, so the final pass reflects
                     // all children. If the group has no children, the loop never runs and Position
                     // is left as it was.
-                    ObjectsList.Position = new PositionType();
-                    ObjectsList.Position.top = top.ToString();
-                    ObjectsList.Position.right = right.ToString();
-                    ObjectsList.Position.left = left.ToString();
-                    ObjectsList.Position.bottom = bottom.ToString();
+                    symbol.Position = new PositionType();
+                    symbol.Position.top = top.ToString();
+                    symbol.Position.right = right.ToString();
+                    symbol.Position.left = left.ToString();
+                    symbol.Position.bottom = bottom.ToString();
                 }
 
                 // The placeholder rectangle is added after the loop, so its 0,0–1,1 box never
                 // enters the group's bounding box.
-                if (galaxyAnimations)
+                if (hasAnimations)
                 {
                     //Add last symbol: Rectangle borderless 1x1
-                    int ind = ((SymbolType)ObjectsList).ObjectsList.Length - 1;
-                    ((SymbolType)ObjectsList).ObjectsList[ind] = new RectangleType();
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Position = new PositionType();
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Position.top = "0";
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Position.left = "0";
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Position.bottom = "1";
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Position.right = "1";
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Item = new BorderType();
-                    ((BorderType)((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Item).StyleSpecified = true;
-                    ((BorderType)((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Item).Style = BorderTypeStyle.NoLine;
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Background = new ColorExType();
-                    ((RectangleType)((SymbolType)ObjectsList).ObjectsList[ind]).Background.Style = ColorExTypeStyle.None;
+                    int ind = ((SymbolType)symbol).ObjectsList.Length - 1;
+                    ((SymbolType)symbol).ObjectsList[ind] = new RectangleType();
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Position = new PositionType();
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Position.top = "0";
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Position.left = "0";
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Position.bottom = "1";
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Position.right = "1";
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Item = new BorderType();
+                    ((BorderType)((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Item).StyleSpecified = true;
+                    ((BorderType)((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Item).Style = BorderTypeStyle.NoLine;
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Background = new ColorExType();
+                    ((RectangleType)((SymbolType)symbol).ObjectsList[ind]).Background.Style = ColorExTypeStyle.None;
                 }
 
                 //Remove empty objects
-                for (int i = 0, j = ((SymbolType)ObjectsList).ObjectsList.Length; i < j; i++)
+                for (int i = 0, j = ((SymbolType)symbol).ObjectsList.Length; i < j; i++)
                 {
                     // Null slots come from failed wedges or arcs and from unknown types. Removing
                     // one shifts the rest left, so i and j both step back to recheck the same
                     // index against the shorter length.
-                    if (((SymbolType)ObjectsList).ObjectsList[i] == null)
+                    if (((SymbolType)symbol).ObjectsList[i] == null)
                     {
-                        ((SymbolType)ObjectsList).ObjectsList = FtGlobal.RemoveIndiceFromArray(((SymbolType)ObjectsList).ObjectsList, i);
+                        ((SymbolType)symbol).ObjectsList = FtGlobal.RemoveIndiceFromArray(((SymbolType)symbol).ObjectsList, i);
                         // The element that moved into index i has not yet been checked.
                         i--;
                         j--;
@@ -868,7 +868,7 @@ namespace FTConverter.ObjectsScreen
                 // Any exception outside the wedge and arc handlers, such as a bad position number,
                 // drops the whole group. The caller receives null in place of the symbol.
                 FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Group", "Invalid attribute", group.name);
-                ObjectsList = null;
+                symbol = null;
             }
         }
     }
