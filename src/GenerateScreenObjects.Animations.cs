@@ -9,20 +9,20 @@ namespace FTConverter.ObjectsScreen
         /// <summary>
         /// Generate Animation TextDataLink
         /// </summary>
-        public void GenerateScreenAnimationTextDataLink(ref AnimationBase animationList, ScreenFT.Base facTalkParserList, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationTextDataLink(ref AnimationBase animation, ScreenFT.Base obj, FactoryTalkParser facTalkParser)
         {
             try
             {
-                FtGlobal.currentObjectGenerating = facTalkParserList.name;
-                animationList = new TextDataLinkType();
+                FtGlobal.currentObjectGenerating = obj.name;
+                animation = new TextDataLinkType();
 
                 #region Analog Display
                 // String inputs are skipped here because their caption and expression are built by
                 // the region at 77.
-                if (((ScreenFT.Text)facTalkParserList).caption.Contains("/*") && ((ScreenFT.Text)facTalkParserList).caption.Contains("*/") && !facTalkParserList.typeObject.Equals("StringInputEnable"))
+                if (((ScreenFT.Text)obj).caption.Contains("/*") && ((ScreenFT.Text)obj).caption.Contains("*/") && !obj.typeObject.Equals("StringInputEnable"))
                 {
-                    string[] sParameters = ((ScreenFT.Text)facTalkParserList).caption.Split(new string[] { "/*", "*/" }, StringSplitOptions.RemoveEmptyEntries);
-                    ((ScreenFT.Text)facTalkParserList).caption = string.Empty;
+                    string[] sParameters = ((ScreenFT.Text)obj).caption.Split(new string[] { "/*", "*/" }, StringSplitOptions.RemoveEmptyEntries);
+                    ((ScreenFT.Text)obj).caption = string.Empty;
 
                     for (int i = 0; i < sParameters.Length; i++)
                     {
@@ -50,29 +50,29 @@ namespace FTConverter.ObjectsScreen
                             // so the caller still receives it, partly filled.
                             for (iTemp = 0; iTemp < int.Parse(subParameters[0]); iTemp++)
                             {
-                                ((ScreenFT.Text)facTalkParserList).caption += "#";
+                                ((ScreenFT.Text)obj).caption += "#";
                             }
 
                             // A width of 0 adds no placeholders in the loop. Four are used
                             // instead, and auto-size lets the target widen the field.
                             if (iTemp == 0)
                             {
-                                ((ScreenFT.Text)facTalkParserList).caption += "####";
-                                ((TextDataLinkType)animationList).AutoSizeSpecified = true;
-                                ((TextDataLinkType)animationList).AutoSize = true;
+                                ((ScreenFT.Text)obj).caption += "####";
+                                ((TextDataLinkType)animation).AutoSizeSpecified = true;
+                                ((TextDataLinkType)animation).AutoSize = true;
                             }
 
                             // Example: "N:5 T1 X DP:2" gives Format("%.2f",<converted T1>). The
                             // "LN:" form inserts token 1 as written, without ConvertExpression.
                             // "LS:" wraps token 1 in quotes as a literal string.
                             if (sParameters[i].Contains("LN:"))
-                                ((TextDataLinkType)animationList).TagExpression = "Format(\"%." + subParameters[3] + "f\"," + subParameters[1] + ")";
+                                ((TextDataLinkType)animation).TagExpression = "Format(\"%." + subParameters[3] + "f\"," + subParameters[1] + ")";
                             else if (sParameters[i].Contains("N:"))
-                                ((TextDataLinkType)animationList).TagExpression = "Format(\"%." + subParameters[3] + "f\"," + ConvertExpression(subParameters[1]) + ")";
+                                ((TextDataLinkType)animation).TagExpression = "Format(\"%." + subParameters[3] + "f\"," + ConvertExpression(subParameters[1]) + ")";
                             else if (sParameters[i].Contains("LS:"))
-                                ((TextDataLinkType)animationList).TagExpression = "\"" + subParameters[1] + "\"";
+                                ((TextDataLinkType)animation).TagExpression = "\"" + subParameters[1] + "\"";
                             else
-                                ((TextDataLinkType)animationList).TagExpression = ConvertExpression(subParameters[1]);
+                                ((TextDataLinkType)animation).TagExpression = ConvertExpression(subParameters[1]);
                             // Only the first embedded value becomes the TagExpression. The break
                             // also drops any caption text that follows it. Date/time tokens do not
                             // break, so a later value token overwrites their expression.
@@ -80,14 +80,14 @@ namespace FTConverter.ObjectsScreen
                         }
                         else if (sParameters[i].Equals("SD") || sParameters[i].Equals("LD") || sParameters[i].Equals("SDT") || sParameters[i].Equals("LDT") || sParameters[i].Equals("T") || sParameters[i].Equals("TLD"))
                         {
-                            ((TextDataLinkType)animationList).TagExpression = "Date + \" \" + Time";
-                            ((ScreenFT.Text)facTalkParserList).caption += "####";
-                            ((TextDataLinkType)animationList).AutoSizeSpecified = true;
-                            ((TextDataLinkType)animationList).AutoSize = true;
+                            ((TextDataLinkType)animation).TagExpression = "Date + \" \" + Time";
+                            ((ScreenFT.Text)obj).caption += "####";
+                            ((TextDataLinkType)animation).AutoSizeSpecified = true;
+                            ((TextDataLinkType)animation).AutoSize = true;
                         }
                         else
                         {
-                            ((ScreenFT.Text)facTalkParserList).caption += sParameters[i];
+                            ((ScreenFT.Text)obj).caption += sParameters[i];
                         }
                     }
                 }
@@ -96,53 +96,53 @@ namespace FTConverter.ObjectsScreen
                 #region String Input/Enable 
                 // Connection 0 is read in its own try, so a missing one is logged and the settings
                 // and placeholders after it are still applied.
-                if (facTalkParserList.typeObject.Equals("StringInputEnable"))
+                if (obj.typeObject.Equals("StringInputEnable"))
                 {
                     try
                     {
-                        try { ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[0].expression); }
-                        catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", facTalkParserList.name); }
-                        ((TextDataLinkType)animationList).InputEnabledSpecified = true;
-                        ((TextDataLinkType)animationList).InputEnabled = true;
-                        ((TextDataLinkType)animationList).FormatSpecified = true;
-                        ((TextDataLinkType)animationList).Format = OutputFormatType.Auto;
-                        ((TextDataLinkType)animationList).AutoSizeSpecified = true;
-                        ((TextDataLinkType)animationList).AutoSize = false;
+                        try { ((TextDataLinkType)animation).TagExpression = ConvertExpression(((ScreenFT.Text)obj).connections.connection[0].expression); }
+                        catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", obj.name); }
+                        ((TextDataLinkType)animation).InputEnabledSpecified = true;
+                        ((TextDataLinkType)animation).InputEnabled = true;
+                        ((TextDataLinkType)animation).FormatSpecified = true;
+                        ((TextDataLinkType)animation).Format = OutputFormatType.Auto;
+                        ((TextDataLinkType)animation).AutoSizeSpecified = true;
+                        ((TextDataLinkType)animation).AutoSize = false;
 
                         // ": " separates a plain, non-empty label from the input placeholders. It
                         // is not added when the caption still holds embedded markers or is empty.
-                        if (!((ScreenFT.Text)facTalkParserList).caption.Contains("/*") && !((ScreenFT.Text)facTalkParserList).caption.Contains("*/") && !((ScreenFT.Text)facTalkParserList).caption.Equals(""))
-                            ((ScreenFT.Text)facTalkParserList).caption += ": ";
+                        if (!((ScreenFT.Text)obj).caption.Contains("/*") && !((ScreenFT.Text)obj).caption.Contains("*/") && !((ScreenFT.Text)obj).caption.Equals(""))
+                            ((ScreenFT.Text)obj).caption += ": ";
 
                         // The placeholder count equals numberOfInputCharacters. For example "8"
                         // gives "########". A non-numeric value throws and is logged by the
                         // catch below.
-                        for (int i = 0; i < int.Parse(((ScreenFT.Text)facTalkParserList).stringInputEnable.numberOfInputCharacters); i++)
+                        for (int i = 0; i < int.Parse(((ScreenFT.Text)obj).stringInputEnable.numberOfInputCharacters); i++)
                         {
-                            ((ScreenFT.Text)facTalkParserList).caption += "#";
+                            ((ScreenFT.Text)obj).caption += "#";
                         }
                     }
-                    catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", facTalkParserList.name); }
+                    catch { FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", obj.name); }
                 }
                 #endregion
 
                 #region Numeric Input/Enable 
-                if (facTalkParserList.typeObject.Equals("NumericInputEnable"))
+                if (obj.typeObject.Equals("NumericInputEnable"))
                 {
                     // Each connection is read in its own try so that one malformed entry does not
                     // stop the others from being read.
-                    for(int i = 0; i < ((ScreenFT.Text)facTalkParserList).connections.connection.Count; i++)
+                    for(int i = 0; i < ((ScreenFT.Text)obj).connections.connection.Count; i++)
                     {
                         try
                         {
-                            switch (((ScreenFT.Text)facTalkParserList).connections.connection[i].name)
+                            switch (((ScreenFT.Text)obj).connections.connection[i].name)
                             {
                                 case "Value":
-                                    ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
+                                    ((TextDataLinkType)animation).TagExpression = ConvertExpression(((ScreenFT.Text)obj).connections.connection[i].expression); break;
                                 case "Minimum":
-                                    ((TextDataLinkType)animationList).Min = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
+                                    ((TextDataLinkType)animation).Min = ConvertExpression(((ScreenFT.Text)obj).connections.connection[i].expression); break;
                                 case "Maximum":
-                                    ((TextDataLinkType)animationList).Max = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
+                                    ((TextDataLinkType)animation).Max = ConvertExpression(((ScreenFT.Text)obj).connections.connection[i].expression); break;
                             }
                         }
                         catch
@@ -154,44 +154,44 @@ namespace FTConverter.ObjectsScreen
                     // This runs after the connection loop, so fixed limits replace any
                     // Minimum/Maximum connection values. Only the exact string "false" selects
                     // fixed limits.
-                    if (((ScreenFT.Text)facTalkParserList).numericInputEnable.useVariableMinMax.Equals("false"))
+                    if (((ScreenFT.Text)obj).numericInputEnable.useVariableMinMax.Equals("false"))
                     {
-                        ((TextDataLinkType)animationList).Min = ((ScreenFT.Text)facTalkParserList).numericInputEnable.minValue;
-                        ((TextDataLinkType)animationList).Max = ((ScreenFT.Text)facTalkParserList).numericInputEnable.maxValue;
+                        ((TextDataLinkType)animation).Min = ((ScreenFT.Text)obj).numericInputEnable.minValue;
+                        ((TextDataLinkType)animation).Max = ((ScreenFT.Text)obj).numericInputEnable.maxValue;
                     }
 
-                    ((TextDataLinkType)animationList).InputEnabledSpecified = true;
-                    ((TextDataLinkType)animationList).InputEnabled = true;
-                    ((TextDataLinkType)animationList).FormatSpecified = true;
-                    ((TextDataLinkType)animationList).Format = OutputFormatType.Auto;
-                    ((TextDataLinkType)animationList).AutoSizeSpecified = true;
-                    ((TextDataLinkType)animationList).AutoSize = false;
+                    ((TextDataLinkType)animation).InputEnabledSpecified = true;
+                    ((TextDataLinkType)animation).InputEnabled = true;
+                    ((TextDataLinkType)animation).FormatSpecified = true;
+                    ((TextDataLinkType)animation).Format = OutputFormatType.Auto;
+                    ((TextDataLinkType)animation).AutoSizeSpecified = true;
+                    ((TextDataLinkType)animation).AutoSize = false;
                     // A labelled input gets ": #####" (five placeholders). An unlabelled one, or
                     // one with embedded markers, gets seven.
-                    if (!((ScreenFT.Text)facTalkParserList).caption.Contains("/*") && !((ScreenFT.Text)facTalkParserList).caption.Contains("*/") && !((ScreenFT.Text)facTalkParserList).caption.Equals(""))
-                        ((ScreenFT.Text)facTalkParserList).caption += ": #####";
+                    if (!((ScreenFT.Text)obj).caption.Contains("/*") && !((ScreenFT.Text)obj).caption.Contains("*/") && !((ScreenFT.Text)obj).caption.Equals(""))
+                        ((ScreenFT.Text)obj).caption += ": #####";
                     else
-                        ((ScreenFT.Text)facTalkParserList).caption += "#######";
+                        ((ScreenFT.Text)obj).caption += "#######";
                 }
                 #endregion
 
                 #region Numeric Display
-                if (facTalkParserList.typeObject.Equals("NumericDisplaySE"))
+                if (obj.typeObject.Equals("NumericDisplaySE"))
                 {
                     // This is the same per-connection reading as the numeric input. A display sets
                     // no fixed-limit override.
-                    for (int i = 0; i < ((ScreenFT.Text)facTalkParserList).connections.connection.Count; i++)
+                    for (int i = 0; i < ((ScreenFT.Text)obj).connections.connection.Count; i++)
                     {
                         try
                         {
-                            switch (((ScreenFT.Text)facTalkParserList).connections.connection[i].name)
+                            switch (((ScreenFT.Text)obj).connections.connection[i].name)
                             {
                                 case "Value":
-                                    ((TextDataLinkType)animationList).TagExpression = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
+                                    ((TextDataLinkType)animation).TagExpression = ConvertExpression(((ScreenFT.Text)obj).connections.connection[i].expression); break;
                                 case "Minimum":
-                                    ((TextDataLinkType)animationList).Min = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
+                                    ((TextDataLinkType)animation).Min = ConvertExpression(((ScreenFT.Text)obj).connections.connection[i].expression); break;
                                 case "Maximum":
-                                    ((TextDataLinkType)animationList).Max = ConvertExpression(((ScreenFT.Text)facTalkParserList).connections.connection[i].expression); break;
+                                    ((TextDataLinkType)animation).Max = ConvertExpression(((ScreenFT.Text)obj).connections.connection[i].expression); break;
                             }
                         }
                         catch
@@ -200,34 +200,34 @@ namespace FTConverter.ObjectsScreen
                         }
                     }
 
-                    ((TextDataLinkType)animationList).InputEnabledSpecified = true;
-                    ((TextDataLinkType)animationList).InputEnabled = false;
-                    ((TextDataLinkType)animationList).FormatSpecified = true;
+                    ((TextDataLinkType)animation).InputEnabledSpecified = true;
+                    ((TextDataLinkType)animation).InputEnabled = false;
+                    ((TextDataLinkType)animation).FormatSpecified = true;
 
                     // Any format string other than the three listed, including a null one, falls
                     // to Auto.
-                    switch (((ScreenFT.Text)facTalkParserList).numericDisplaySE.format)
+                    switch (((ScreenFT.Text)obj).numericDisplaySE.format)
                     {
                         case "decimal":
-                            ((TextDataLinkType)animationList).Format = OutputFormatType.Decimal; break;
+                            ((TextDataLinkType)animation).Format = OutputFormatType.Decimal; break;
                         case "hexadecimal":
-                            ((TextDataLinkType)animationList).Format = OutputFormatType.Hexadecimal; break;
+                            ((TextDataLinkType)animation).Format = OutputFormatType.Hexadecimal; break;
                         case "binary":
-                            ((TextDataLinkType)animationList).Format = OutputFormatType.Binary; break;
+                            ((TextDataLinkType)animation).Format = OutputFormatType.Binary; break;
                         default:
-                            ((TextDataLinkType)animationList).Format = OutputFormatType.Auto;
+                            ((TextDataLinkType)animation).Format = OutputFormatType.Auto;
                             break;
                     }
 
-                    ((TextDataLinkType)animationList).AutoSizeSpecified = true;
-                    ((TextDataLinkType)animationList).AutoSize = true;
+                    ((TextDataLinkType)animation).AutoSizeSpecified = true;
+                    ((TextDataLinkType)animation).AutoSize = true;
 
                     // A non-numeric fieldLength throws to the outer catch. The input, format and
                     // auto-size settings above have already been set when that happens.
-                    int iTemp = int.Parse(((ScreenFT.Text)facTalkParserList).numericDisplaySE.fieldLength);
+                    int iTemp = int.Parse(((ScreenFT.Text)obj).numericDisplaySE.fieldLength);
                     for (int i = 0; i < iTemp; i++)
                     {
-                        ((ScreenFT.Text)facTalkParserList).caption += "#";
+                        ((ScreenFT.Text)obj).caption += "#";
                     }
                 }
                 #endregion
@@ -236,52 +236,52 @@ namespace FTConverter.ObjectsScreen
             {
                 // Every failure not caught locally ends here with the object name. The caller
                 // keeps whatever was set before the exception.
-                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", facTalkParserList.name);
+                FtGlobal.Log(FtGlobal.currentFileGenerating, "Generate Animation Text Data Link", "Invalid attribute", obj.name);
             }
         }
 
         /// <summary>
         /// Generate Animation Command Link
         /// </summary>
-        public void GenerateScreenAnimationCommand(ref AnimationBase animationList, ScreenFT.Base obj, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationCommand(ref AnimationBase animation, ScreenFT.Base obj, FactoryTalkParser facTalkParser)
         {
             try
             {
                 FtGlobal.currentObjectGenerating = obj.name;
                 // These defaults are applied to every command type before the type-specific
                 // regions below. The regions only overwrite them.
-                animationList = new CommandType();
+                animation = new CommandType();
 
-                ((CommandType)animationList).EnableFocusSpecified = true;
-                ((CommandType)animationList).EnableFocus = true;
-                ((CommandType)animationList).ReleaseSpecified = true;
-                ((CommandType)animationList).Release = true;
-                ((CommandType)animationList).BeepSpecified = true;
-                ((CommandType)animationList).Beep = false;
-                ((CommandType)animationList).GestureEnableSpecified = true;
-                ((CommandType)animationList).GestureEnable = false;
-                ((CommandType)animationList).GestureInertiaSpecified = true;
-                ((CommandType)animationList).GestureInertia = false;
+                ((CommandType)animation).EnableFocusSpecified = true;
+                ((CommandType)animation).EnableFocus = true;
+                ((CommandType)animation).ReleaseSpecified = true;
+                ((CommandType)animation).Release = true;
+                ((CommandType)animation).BeepSpecified = true;
+                ((CommandType)animation).Beep = false;
+                ((CommandType)animation).GestureEnableSpecified = true;
+                ((CommandType)animation).GestureEnable = false;
+                ((CommandType)animation).GestureInertiaSpecified = true;
+                ((CommandType)animation).GestureInertia = false;
 
-                ((CommandType)animationList).Security = "0";
+                ((CommandType)animation).Security = "0";
 
                 #region Ramp Button
                 if (obj.typeObject.Equals("RampButton"))
                 {
-                    ((CommandType)animationList).BeepSpecified = true;
+                    ((CommandType)animation).BeepSpecified = true;
                     // Only the exact string "true" enables the beep.
                     if (((ScreenFT.RampButton)obj).audio.Equals("true"))
                     {
-                        ((CommandType)animationList).Beep = true;
+                        ((CommandType)animation).Beep = true;
                     }
                     else
                     {
-                        ((CommandType)animationList).Beep = false;
+                        ((CommandType)animation).Beep = false;
                     }
 
                     // Defaults are a quoted empty string literal, so the generated script still
                     // has an operand when a connection is absent.
-                    string sTag1 = "\"\"", sTag2 = "\"\"", sTag3 = "\"\"";
+                    string sValueTag = "\"\"", sRampTag = "\"\"", sLimitTag = "\"\"";
 
                     for (int i = 0; i < ((ScreenFT.RampButton)obj).connections.connection.Count; i++)
                     {
@@ -293,11 +293,11 @@ namespace FTConverter.ObjectsScreen
                                     // The value tag is converted where it is used below. The ramp
                                     // and limit expressions go through ConvertExpression here, so
                                     // the script holds VBScript for all three.
-                                    sTag1 = ((ScreenFT.RampButton)obj).connections.connection[i].expression; break;
+                                    sValueTag = ((ScreenFT.RampButton)obj).connections.connection[i].expression; break;
                                 case "Ramp":
-                                    sTag2 = ConvertExpression(((ScreenFT.RampButton)obj).connections.connection[i].expression, true); break;
+                                    sRampTag = ConvertExpression(((ScreenFT.RampButton)obj).connections.connection[i].expression, true); break;
                                 case "Limit":
-                                    sTag3 = ConvertExpression(((ScreenFT.RampButton)obj).connections.connection[i].expression, true); break;
+                                    sLimitTag = ConvertExpression(((ScreenFT.RampButton)obj).connections.connection[i].expression, true); break;
                             }
                         }
                         catch
@@ -306,9 +306,9 @@ namespace FTConverter.ObjectsScreen
                         }
                     }
 
-                    ((CommandType)animationList).OnDown = new CommandEventType();
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
+                    ((CommandType)animation).OnDown = new CommandEventType();
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;
                     // Any rampType other than "up" generates a decrement. Example (up, limit 100,
                     // ramp 5, tag T): "If T < 100 Then\n     T = T + 5\nEnd If", where T carries
                     // the global prefix.
@@ -321,16 +321,16 @@ namespace FTConverter.ObjectsScreen
                             // Only the exact string "false" selects the fixed rampValue. Any other
                             // value uses the Ramp connection.
                             if (((ScreenFT.RampButton)obj).useVariableRamp.Equals("false"))
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " < " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " + " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " < " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " + " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
                             else
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " < " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " + " + sTag2 + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " < " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " + " + sRampTag + "\nEnd If";
                         }
                         else
                         {
                             if (((ScreenFT.RampButton)obj).useVariableRamp.Equals("false"))
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " < " + sTag3 + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " + " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " < " + sLimitTag + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " + " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
                             else
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " < " + sTag3 + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " + " + sTag2 + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " < " + sLimitTag + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " + " + sRampTag + "\nEnd If";
                         }
                     }
                     else
@@ -338,16 +338,16 @@ namespace FTConverter.ObjectsScreen
                         if (((ScreenFT.RampButton)obj).useVariableLimit.Equals("false"))
                         {
                             if (((ScreenFT.RampButton)obj).useVariableRamp.Equals("false"))
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " > " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " - " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " > " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " - " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
                             else
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " > " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " - " + sTag2 + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " > " + ((ScreenFT.RampButton)obj).limitValue + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " - " + sRampTag + "\nEnd If";
                         }
                         else
                         {
                             if (((ScreenFT.RampButton)obj).useVariableRamp.Equals("false"))
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " > " + sTag3 + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " - " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " > " + sLimitTag + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " - " + ((ScreenFT.RampButton)obj).rampValue + "\nEnd If";
                             else
-                                ((CommandType)animationList).OnDown.Item = "If " + ConvertExpression(sTag1, true) + " > " + sTag3 + " Then\n     " + ConvertExpression(sTag1, true) + " = " + ConvertExpression(sTag1, true) + " - " + sTag2 + "\nEnd If";
+                                ((CommandType)animation).OnDown.Item = "If " + ConvertExpression(sValueTag, true) + " > " + sLimitTag + " Then\n     " + ConvertExpression(sValueTag, true) + " = " + ConvertExpression(sValueTag, true) + " - " + sRampTag + "\nEnd If";
                         }
                     }
                 }
@@ -356,12 +356,12 @@ namespace FTConverter.ObjectsScreen
                 #region Momentary Button
                 if (obj.typeObject.Equals("MomentaryButton"))
                 {
-                    ((CommandType)animationList).OnDown = new CommandEventType();
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
-                    ((CommandType)animationList).OnUp = new CommandEventType();
-                    ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.BuiltInScript;
-                    ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
+                    ((CommandType)animation).OnDown = new CommandEventType();
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;
+                    ((CommandType)animation).OnUp = new CommandEventType();
+                    ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.VBScript;
 
                     // The "value" action leaves both handlers without an Item.
                     if (((ScreenFT.MomentaryButton)obj).buttonAction != "value")
@@ -373,13 +373,13 @@ namespace FTConverter.ObjectsScreen
                             // A missing connection 0 is logged, and both handlers stay empty.
                             if (((ScreenFT.MomentaryButton)obj).buttonAction == "normallyOpen")
                             {
-                                ((CommandType)animationList).OnDown.Item = ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 1";
-                                ((CommandType)animationList).OnUp.Item = "$Wait(" + ((ScreenFT.MomentaryButton)obj).holdTime + ")\n" + ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 0";
+                                ((CommandType)animation).OnDown.Item = ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 1";
+                                ((CommandType)animation).OnUp.Item = "$Wait(" + ((ScreenFT.MomentaryButton)obj).holdTime + ")\n" + ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 0";
                             }
                             else// normallyClosed
                             {
-                                ((CommandType)animationList).OnDown.Item = ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 0";
-                                ((CommandType)animationList).OnUp.Item = "$Wait(" + ((ScreenFT.MomentaryButton)obj).holdTime + ")\n" + ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 1";
+                                ((CommandType)animation).OnDown.Item = ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 0";
+                                ((CommandType)animation).OnUp.Item = "$Wait(" + ((ScreenFT.MomentaryButton)obj).holdTime + ")\n" + ConvertExpression(((ScreenFT.MomentaryButton)obj).connections.connection[0].expression, true) + " = 1";
                             }
                         }
                         catch
@@ -394,17 +394,17 @@ namespace FTConverter.ObjectsScreen
                 // These three types get only an empty VBScript press handler.
                 if (obj.typeObject.Equals("MaintainedButton") || obj.typeObject.Equals("MultistateButton") || obj.typeObject.Equals("LatchedButton"))
                 {
-                    ((CommandType)animationList).OnDown = new CommandEventType();
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
+                    ((CommandType)animation).OnDown = new CommandEventType();
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;
                 }
                 #endregion
 
                 #region Button
                 if (obj.typeObject.Equals("Button"))
                 {
-                    ((CommandType)animationList).OnDown = new CommandEventType();
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).OnDown = new CommandEventType();
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
 
                     // A button with no action uses its command block instead. It gets press,
                     // release and repeat scripts mapped to OnDown, OnUp and OnWhile.
@@ -415,51 +415,51 @@ namespace FTConverter.ObjectsScreen
                             // The set, reset and toggle cases use the target's built-in tag
                             // commands instead of a script.
                             case "setToOne":
-                                ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.SetTag;
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag);
+                                ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.SetTag;
+                                ((CommandType)animation).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag);
                                 break;
                             // The reset command is the built-in ResetTag with the same converted
                             // tag.
                             case "setToZero":
-                                ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.ResetTag;
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag);
+                                ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.ResetTag;
+                                ((CommandType)animation).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag);
                                 break;
                             // The toggle command is the built-in ToggleTag with the same converted
                             // tag.
                             case "toggle":
-                                ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.ToggleTag;
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag);
+                                ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.ToggleTag;
+                                ((CommandType)animation).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag);
                                 break;
                             // The two split-action cases need scripts on both press and release,
                             // so OnUp is created only here.
                             case "setToZeroOnPressOneOnRelease":
-                                ((CommandType)animationList).OnUp = new CommandEventType();
-                                ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
-                                ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                                ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 1";
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 0";
+                                ((CommandType)animation).OnUp = new CommandEventType();
+                                ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;
+                                ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.VBScript;
+                                ((CommandType)animation).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 1";
+                                ((CommandType)animation).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 0";
                                 break;
                             // This mirrors the case above with the values swapped: 1 on press, 0
                             // on release.
                             case "setToOneOnPressZeroOnRelease":
-                                ((CommandType)animationList).OnUp = new CommandEventType();
-                                ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
-                                ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                                ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 0";
-                                ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 1";
+                                ((CommandType)animation).OnUp = new CommandEventType();
+                                ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;
+                                ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.VBScript;
+                                ((CommandType)animation).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 0";
+                                ((CommandType)animation).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).action.tag) + " = 1";
                                 break;
                         }
                     }
                     else
                     {
-                        ((CommandType)animationList).OnUp = new CommandEventType();
-                        ((CommandType)animationList).OnWhile = new CommandEventType();
-                        ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;
-                        ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                        ((CommandType)animationList).OnWhile.ItemElementName = ItemChoiceType.VBScript;
-                        ((CommandType)animationList).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).command.releaseAction);
-                        ((CommandType)animationList).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).command.pressAction);
-                        ((CommandType)animationList).OnWhile.Item = ConvertCommand(((ScreenFT.Button)obj).command.repeatAction);
+                        ((CommandType)animation).OnUp = new CommandEventType();
+                        ((CommandType)animation).OnWhile = new CommandEventType();
+                        ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;
+                        ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.VBScript;
+                        ((CommandType)animation).OnWhile.ItemElementName = ItemChoiceType.VBScript;
+                        ((CommandType)animation).OnUp.Item = ConvertCommand(((ScreenFT.Button)obj).command.releaseAction);
+                        ((CommandType)animation).OnDown.Item = ConvertCommand(((ScreenFT.Button)obj).command.pressAction);
+                        ((CommandType)animation).OnWhile.Item = ConvertCommand(((ScreenFT.Button)obj).command.repeatAction);
                     }
                     
                 }
@@ -472,20 +472,20 @@ namespace FTConverter.ObjectsScreen
                     // true/false (case-insensitive) throws to the outer catch and is logged.
                     bool isFile = false;
 
-                    ((CommandType)animationList).Beep = bool.Parse(((ScreenFT.GotoButton)obj).audio);
-                    ((CommandType)animationList).OnDown = new CommandEventType();
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).Beep = bool.Parse(((ScreenFT.GotoButton)obj).audio);
+                    ((CommandType)animation).OnDown = new CommandEventType();
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;
 
                     // Either parameter source switches the press action to a $Open script.
                     // Otherwise the built-in OpenScreen command is used.
                     if (((ScreenFT.GotoButton)obj).parameterFile != "" || ((ScreenFT.GotoButton)obj).parameterList != "")
                     {
                         isFile                                          = true;
-                        ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.VBScript;      
+                        ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;      
                     }
                     else
                     {
-                        ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.OpenScreen;
+                        ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.OpenScreen;
                     }                        
 
                     // Only the exact string "true" takes the display name from a connection
@@ -517,14 +517,14 @@ namespace FTConverter.ObjectsScreen
 
                         if (!isFile)
                         {
-                            ((CommandType)animationList).OnDown.Item = "{" + ConvertExpression(sDisplayName, true) + "}";
+                            ((CommandType)animation).OnDown.Item = "{" + ConvertExpression(sDisplayName, true) + "}";
                         }
                         else
                         {
                             // Any parameterType other than "parameterFile" is treated as a
                             // parameter list.
                             if (((ScreenFT.GotoButton)obj).parameterType.Equals("parameterFile"))
-                                ((CommandType)animationList).OnDown.Item = "$Open(\"" + ConvertExpression(sDisplayName, true) + "\",-1, -1, -1, -1, 1, 0,\"" + ((ScreenFT.GotoButton)obj).parameterFile + "\")";
+                                ((CommandType)animation).OnDown.Item = "$Open(\"" + ConvertExpression(sDisplayName, true) + "\",-1, -1, -1, -1, 1, 0,\"" + ((ScreenFT.GotoButton)obj).parameterFile + "\")";
                             else
                             {
                                 // The list is rewritten in place on the source object. For example
@@ -538,7 +538,7 @@ namespace FTConverter.ObjectsScreen
                                 }
                                 ((ScreenFT.GotoButton)obj).parameterList = "\"" + ((ScreenFT.GotoButton)obj).parameterList + "\"";
 
-                                ((CommandType)animationList).OnDown.Item = "$Open(\"" + ConvertExpression(sDisplayName, true) + "\",-1, -1, -1, -1, 1, 0," + ((ScreenFT.GotoButton)obj).parameterList + ")";
+                                ((CommandType)animation).OnDown.Item = "$Open(\"" + ConvertExpression(sDisplayName, true) + "\",-1, -1, -1, -1, 1, 0," + ((ScreenFT.GotoButton)obj).parameterList + ")";
                             }
                         }
                     }
@@ -547,13 +547,13 @@ namespace FTConverter.ObjectsScreen
                         // Without parameters, the display name alone is the OpenScreen item.
                         if (!isFile)
                         {
-                            ((CommandType)animationList).OnDown.Item = ((ScreenFT.GotoButton)obj).display;
+                            ((CommandType)animation).OnDown.Item = ((ScreenFT.GotoButton)obj).display;
                         }
                         else
                         {
                             // The parameter file name is passed quoted as the last $Open argument.
                             if (((ScreenFT.GotoButton)obj).parameterType.Equals("parameterFile"))
-                                ((CommandType)animationList).OnDown.Item = "$Open(\"" + ((ScreenFT.GotoButton)obj).display + "\",-1, -1, -1, -1, 1, 0,\"" + ((ScreenFT.GotoButton)obj).parameterFile + "\")";
+                                ((CommandType)animation).OnDown.Item = "$Open(\"" + ((ScreenFT.GotoButton)obj).display + "\",-1, -1, -1, -1, 1, 0,\"" + ((ScreenFT.GotoButton)obj).parameterFile + "\")";
                             else
                             {
                                 // This is the same numbering as at 445 and also overwrites
@@ -566,7 +566,7 @@ namespace FTConverter.ObjectsScreen
                                 }
                                 ((ScreenFT.GotoButton)obj).parameterList = "\"" + ((ScreenFT.GotoButton)obj).parameterList + "\"";
 
-                                ((CommandType)animationList).OnDown.Item = "$Open(\"" + ((ScreenFT.GotoButton)obj).display + "\",-1, -1, -1, -1, 1, 0,"+ ((ScreenFT.GotoButton)obj).parameterList + ")";
+                                ((CommandType)animation).OnDown.Item = "$Open(\"" + ((ScreenFT.GotoButton)obj).display + "\",-1, -1, -1, -1, 1, 0,"+ ((ScreenFT.GotoButton)obj).parameterList + ")";
                             }                            
                         }
                     }
@@ -576,10 +576,10 @@ namespace FTConverter.ObjectsScreen
                 #region Close Button
                 if (obj.typeObject.Equals("CloseButton"))
                 {
-                    ((CommandType)animationList).Beep = bool.Parse(((ScreenFT.CloseButton)obj).audio);
-                    ((CommandType)animationList).OnDown = new CommandEventType();
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;                    
-                    ((CommandType)animationList).OnDown.ItemElementName = ItemChoiceType.CloseScreen;
+                    ((CommandType)animation).Beep = bool.Parse(((ScreenFT.CloseButton)obj).audio);
+                    ((CommandType)animation).OnDown = new CommandEventType();
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.BuiltInScript;                    
+                    ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.CloseScreen;
                 }
                 #endregion
                 
@@ -587,21 +587,21 @@ namespace FTConverter.ObjectsScreen
                 // Return and Print fire on release (OnUp), unlike the other buttons.
                 if (obj.typeObject.Equals("ReturnToButton"))
                 {
-                    ((CommandType)animationList).Beep = bool.Parse(((ScreenFT.ReturnToButton)obj).audio);
-                    ((CommandType)animationList).OnUp = new CommandEventType();
-                    ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.BuiltInScript;                    
-                    ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                    ((CommandType)animationList).OnUp.Item = "$OpenPrevious()";
+                    ((CommandType)animation).Beep = bool.Parse(((ScreenFT.ReturnToButton)obj).audio);
+                    ((CommandType)animation).OnUp = new CommandEventType();
+                    ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.BuiltInScript;                    
+                    ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.VBScript;
+                    ((CommandType)animation).OnUp.Item = "$OpenPrevious()";
                 }
                 #endregion
 
                 #region Print Button
                 if (obj.typeObject.Equals("PrintButton"))
                 {
-                    ((CommandType)animationList).OnUp = new CommandEventType();
-                    ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.BuiltInScript;
-                    ((CommandType)animationList).OnUp.ItemElementName = ItemChoiceType.VBScript;
-                    ((CommandType)animationList).OnUp.Item = "$PrintSetup()";
+                    ((CommandType)animation).OnUp = new CommandEventType();
+                    ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.BuiltInScript;
+                    ((CommandType)animation).OnUp.ItemElementName = ItemChoiceType.VBScript;
+                    ((CommandType)animation).OnUp.Item = "$PrintSetup()";
                 }
                 #endregion
 
@@ -691,7 +691,7 @@ namespace FTConverter.ObjectsScreen
                         return (FtGlobal.prefix == null ? "" : FtGlobal.prefix + "_") + sExpression;
                     }
 
-                    string sExpressionMod = string.Empty, numOperators = string.Empty;
+                    string sExpressionMod = string.Empty, sConverted = string.Empty;
                     int iPos = 0;
 
                     CFTExpParser parser = new CFTExpParser();
@@ -707,14 +707,14 @@ namespace FTConverter.ObjectsScreen
                     // data-link expressions.
                     if (isVbScript)
                     {
-                        numOperators = parser.GetVBScriptExpression(oExp, FtGlobal.prefix == null ? "" : FtGlobal.prefix + "_");
+                        sConverted = parser.GetVBScriptExpression(oExp, FtGlobal.prefix == null ? "" : FtGlobal.prefix + "_");
                     }
                     else
                     {
-                        numOperators = parser.GetIWSExpression(oExp, FtGlobal.prefix == null ? "" : FtGlobal.prefix + "_");
+                        sConverted = parser.GetIWSExpression(oExp, FtGlobal.prefix == null ? "" : FtGlobal.prefix + "_");
                     }
 
-                    return numOperators;
+                    return sConverted;
                 }
             }
             catch

@@ -308,7 +308,7 @@ namespace FTConverter.ObjectsScreen
         /// <summary>
         /// Generate Animation Colors: the expression and one colour per value.
         /// </summary>
-        public void GenerateScreenAnimationColors(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser, ObjectBase symbol)
+        public void GenerateScreenAnimationColors(ref AnimationBase animation, ScreenFT.Base group, FactoryTalkParser facTalkParser, ObjectBase symbol)
         {
             try
             {
@@ -316,7 +316,7 @@ namespace FTConverter.ObjectsScreen
                 ColorsType colors = new ColorsType();
                 colors.TagExpression = ConvertExpression(group.animations.animateColor.expression);
                 colors.Colors = group.animations.animateColor.color.Select(c => new ColorChangeType { Value = c.value, Color = c.backColor1 }).ToArray();
-                animationList = colors;
+                animation = colors;
             }
             catch
             {
@@ -328,7 +328,7 @@ namespace FTConverter.ObjectsScreen
         /// Generate Animation Visibility and Position: the visibility, and the horizontal and vertical
         /// ranges from a slider if set, else from a position animation.
         /// </summary>
-        public void GenerateScreenAnimationVisibilityPosition(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationVisibilityPosition(ref AnimationBase animation, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
             try
             {
@@ -345,7 +345,7 @@ namespace FTConverter.ObjectsScreen
                 visibility.Horizontal = Range(animations.animateHorizontalSlider ?? animations.animateHorizontalPosition);
                 visibility.Vertical = Range(animations.animateVerticalSlider ?? animations.animateVerticalPosition);
                 visibility.Slider = animations.animateHorizontalSlider != null || animations.animateVerticalSlider != null;
-                animationList = visibility;
+                animation = visibility;
             }
             catch
             {
@@ -356,14 +356,14 @@ namespace FTConverter.ObjectsScreen
         /// <summary>
         /// Generate Animation Width: the width range of the Resize dynamic in the slot.
         /// </summary>
-        public void GenerateScreenAnimationWidth(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationWidth(ref AnimationBase animation, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
             try
             {
                 FtGlobal.currentObjectGenerating = group.name;
-                ResizeType resize = animationList as ResizeType ?? new ResizeType();
+                ResizeType resize = animation as ResizeType ?? new ResizeType();
                 resize.Width = Range(group.animations.animateWidth);
-                animationList = resize;
+                animation = resize;
             }
             catch
             {
@@ -374,14 +374,14 @@ namespace FTConverter.ObjectsScreen
         /// <summary>
         /// Generate Animation Height: the height range of the Resize dynamic in the slot.
         /// </summary>
-        public void GenerateScreenAnimationHeight(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationHeight(ref AnimationBase animation, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
             try
             {
                 FtGlobal.currentObjectGenerating = group.name;
-                ResizeType resize = animationList as ResizeType ?? new ResizeType();
+                ResizeType resize = animation as ResizeType ?? new ResizeType();
                 resize.Height = Range(group.animations.animateHeight);
-                animationList = resize;
+                animation = resize;
             }
             catch
             {
@@ -392,13 +392,13 @@ namespace FTConverter.ObjectsScreen
         /// <summary>
         /// Generate Animation Fill
         /// </summary>
-        public void GenerateScreenAnimationFill(ref AnimationBase animationList, ScreenFT.Base group, FactoryTalkParser facTalkParser)
+        public void GenerateScreenAnimationFill(ref AnimationBase animation, ScreenFT.Base group, FactoryTalkParser facTalkParser)
         {
             try
             {
                 FtGlobal.currentObjectGenerating = group.name;
                 ScreenFT.AnimateRange fill = group.animations.animateFill;
-                animationList = Bargraph(fill.expression, fill.minValue, fill.maxValue, fill.fillDirection);
+                animation = Bargraph(fill.expression, fill.minValue, fill.maxValue, fill.fillDirection);
             }
             catch
             {
