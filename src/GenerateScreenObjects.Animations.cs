@@ -18,7 +18,7 @@ namespace FTConverter.ObjectsScreen
 
                 #region Analog Display
                 // String inputs are skipped here because their caption and expression are built by
-                // the region at 77.
+                // the String Input/Enable region below.
                 if (((ScreenFT.Text)obj).caption.Contains("/*") && ((ScreenFT.Text)obj).caption.Contains("*/") && !obj.typeObject.Equals("StringInputEnable"))
                 {
                     string[] sParameters = ((ScreenFT.Text)obj).caption.Split(new string[] { "/*", "*/" }, StringSplitOptions.RemoveEmptyEntries);
@@ -27,7 +27,7 @@ namespace FTConverter.ObjectsScreen
                     for (int i = 0; i < sParameters.Length; i++)
                     {
                         // "N:" also matches inside "LN:" and "S:" inside "LS:", so this test
-                        // accepts all four prefixes. The branches at 51 must therefore test the
+                        // accepts all four prefixes. The branches below must therefore test the
                         // "L" forms first.
                         if (sParameters[i].Contains("LN:") || sParameters[i].Contains("LS:") || sParameters[i].Contains("N:") || sParameters[i].Contains("S:"))
                         {
@@ -556,7 +556,7 @@ namespace FTConverter.ObjectsScreen
                                 ((CommandType)animation).OnDown.Item = "$Open(\"" + ((ScreenFT.GotoButton)obj).display + "\",-1, -1, -1, -1, 1, 0,\"" + ((ScreenFT.GotoButton)obj).parameterFile + "\")";
                             else
                             {
-                                // This is the same numbering as at 445 and also overwrites
+                                // This is the same numbering as in the branch above and also overwrites
                                 // parameterList on the source object.
                                 string[] parametros = ((ScreenFT.GotoButton)obj).parameterList.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                                 ((ScreenFT.GotoButton)obj).parameterList = string.Empty;
@@ -629,8 +629,8 @@ namespace FTConverter.ObjectsScreen
                     caption = string.Empty;
                     for (int i = 0; i < sParameters.Length; i++)
                     {
-                        // The same prefix matching as at 31 applies. The "L" forms must be tested
-                        // first at 544.
+                        // The same prefix matching as in the data link applies. The "L" forms must
+                        // be tested first below.
                         if (sParameters[i].Contains("LN:") || sParameters[i].Contains("LS:") || sParameters[i].Contains("N:") || sParameters[i].Contains("S:"))
                         {
                             string[] subParameters = sParameters[i].Split(' ');
@@ -681,7 +681,7 @@ namespace FTConverter.ObjectsScreen
         {
             try
             {
-                // Null or empty input falls through to 610 and is returned as given.
+                // Null or empty input falls through to the end and is returned as given.
                 if (!String.IsNullOrEmpty(sExpression))
                 {
                     if (isTagGenerator)
