@@ -480,7 +480,7 @@ namespace FTConverter.ObjectsScreen
                     // Otherwise the built-in OpenScreen command is used.
                     if (((ScreenFT.GotoButton)obj).parameterFile != "" || ((ScreenFT.GotoButton)obj).parameterList != "")
                     {
-                        isFile                                          = true;
+                        isFile = true;
                         ((CommandType)animation).OnDown.ItemElementName = ItemChoiceType.VBScript;      
                     }
                     else
